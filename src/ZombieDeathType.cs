@@ -1,0 +1,9 @@
+/// <summary>
+/// How a zombie was killed.
+/// </summary>
+public enum ZombieDeathType
+{
+    SHOT,
+    ATTACK,
+	BUMP
+}
