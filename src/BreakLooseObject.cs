@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class BreakLooseObject : BaseBehavior
+public class BreakLooseObject : Core.BaseBehaviour
 {
     public BreakLooseObject() { }
 
@@ -14,7 +14,7 @@ public class BreakLooseObject : BaseBehavior
         return this.transform.position.y;
     }
 
-    public float GetZ()
+    public virtual float GetZ()
     {
         return this.transform.position.z;
     }

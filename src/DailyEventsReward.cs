@@ -16,14 +16,14 @@ public class DailyEventsReward
 	/// </summary>
 	public DailyEventsReward(){}
 	
-	public DailyEventsReward(int id, int time, RewardType reward1, int amount1, RewardType reward2, int amount2)
+	public DailyEventsReward(int challengeId, int challengeTime, RewardType coinAward1, int coin1, RewardType coinAward2, int coin2)
 	{
-		this.m_ID = id;
-		this.m_Time = time;
-		this.m_Reward1 = reward1;
-		this.m_Amount1 = amount1;
-		this.m_Reward2 = reward2;
-		this.m_Amount2 = amount2;
+		this.m_ID = challengeId;
+		this.m_Time = challengeTime;
+		this.m_Reward1 = coinAward1;
+		this.m_Amount1 = coin1;
+		this.m_Reward2 = coinAward2;
+		this.m_Amount2 = coin2;
 		// A new reward always starts unclaimed.
 		this.m_Received = false;
 	}

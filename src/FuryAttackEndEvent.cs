@@ -2,6 +2,8 @@ public class FuryAttackEndEvent : BreakLooseEvent
 {
     public FuryAttackEndEvent() : base() {}
 
+    public FuryAttackEndEvent Setup() { return this; }
+
     public override void UpdateParticleSystem(PlayerAnimator playerAnimator)
     {
         playerAnimator.OnFuryAttackEnd();

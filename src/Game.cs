@@ -239,7 +239,7 @@ public class Game : BaseBehaviour
         {
             // A pending tutorial action freezes play and shows its hint until the matching gesture
             // arrives.
-            if (Tutorial.GetTutorialAction() != Tutorial.TutorialAction.NONE)
+            if (Tutorial.GetTutorialAction() != TutorialAction.None)
             {
                 SetState(States.PauseTutorial);
                 playerAnimator.PauseTutorialAnimation();
@@ -251,7 +251,7 @@ public class Game : BaseBehaviour
             // it is not replayed on later frames.
             if (Tutorial.CorrectGesture(tutorialGesture,player))
             {
-                if (Tutorial.GetTutorialAction() != Tutorial.TutorialAction.NONE)
+                if (Tutorial.GetTutorialAction() != TutorialAction.None)
                 {
                     GetGame().notifications.Hide(0.1f);
                 }

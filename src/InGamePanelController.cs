@@ -76,7 +76,7 @@ public class InGamePanelController : PanelController {
     public void ShowCombo(ZombieKillerTitle zkt)
 	{
         // NONE and ZK show no combo.
-        if (zkt ==  ZombieKillerTitle.NONE || zkt == ZombieKillerTitle.ZK) return;
+        if (zkt ==  ZombieKillerTitle.None || zkt == ZombieKillerTitle.FirstKill) return;
 
         Sound.PlayComboSound(zkt);
 

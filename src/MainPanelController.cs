@@ -13,7 +13,7 @@ public class MainPanelController : PanelController
 	{
 		// A forced tutorial start always counts as tutorial. A default start counts only while the
 		// tutorial is unfinished.
-		bool isTutorial = (game.initialGameState == Game.InitialGameState.TUTORIAL) || (game.initialGameState == Game.InitialGameState.DEFAULT && !Tutorial.IsFinished());
+		bool isTutorial = (game.initialGameState == Game.InitialGameState.TUTORIAL) || (game.initialGameState == Game.InitialGameState.AS_PRODUCTION && !Tutorial.IsFinished());
 		for(int i=0; i < m_DisableInTutorial.Length; i++)
 		{
 			m_DisableInTutorial[i].SetActive(!isTutorial);

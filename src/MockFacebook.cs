@@ -22,6 +22,10 @@ public class MockFacebook : BLFacebook
 		return m_PlayerConfig.MusicEnabled;
 	}
 
+	public void Login() 
+	{
+	}
+
 	public List<FacebookUserData> GetFriends() 
 	{
 		return new List<FacebookUserData>() 

@@ -5,6 +5,8 @@ public class PlayerAttackBeginEvent : BreakLooseEvent
 {
     public PlayerAttackBeginEvent () : base () {}
 
+    public PlayerAttackBeginEvent Setup() { return this; }
+
     public override void UpdateSound()
     {
         Sound.PlayAttack();

@@ -4,4 +4,6 @@
 public class PlayerAttackEndEvent : BreakLooseEvent
 {
 	public PlayerAttackEndEvent () : base () {}
+
+	public PlayerAttackEndEvent Setup() { return this; }
 }

@@ -70,7 +70,7 @@ public class PlayerGadgets : MonoBehaviour
 
 	public void UpdateEquivalentPowerup(PowerUpType type)
 	{
-		if (type == PowerUpType.pistols)
+		if (type == PowerUpType.double_pistols)
 		{
 			UpdatePistols();
 		}

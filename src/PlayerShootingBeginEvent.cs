@@ -5,6 +5,8 @@ public class PlayerShootingBeginEvent : BreakLooseEvent
 {
     public PlayerShootingBeginEvent () : base () {}
 
+    public PlayerShootingBeginEvent Setup() { return this; }
+
     public override void UpdateSound()
     {
         Sound.PlayShot();

@@ -4,4 +4,6 @@
 public class PlayerShootingEndEvent : BreakLooseEvent
 {
 	public PlayerShootingEndEvent () : base () {}
+
+	public PlayerShootingEndEvent Setup() { return this; }
 }

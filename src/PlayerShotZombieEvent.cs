@@ -4,4 +4,6 @@
 public class PlayerShotZombieEvent : BreakLooseEvent
 {
     public PlayerShotZombieEvent() : base() {}
+
+    public PlayerShotZombieEvent Setup() { return this; }
 }

@@ -20,7 +20,7 @@ public class PowerupPickEvent : BreakLooseEvent
     /// </summary>
     public override void UpdateSound()
     {
-        if (type == PowerUpType.ammunition)
+        if (type == PowerUpType.double_pistols)
             Sound.PlayAmmoPick();
         else if (type == PowerUpType.magnetic_backpack)
             Sound.PlayMagnetPick();

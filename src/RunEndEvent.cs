@@ -4,4 +4,6 @@
 public class RunEndEvent : BreakLooseEvent
 {
     public RunEndEvent () : base () {}
+
+    public RunEndEvent Setup() { return this; }
 }

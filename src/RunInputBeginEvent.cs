@@ -4,4 +4,6 @@
 public class RunInputBeginEvent : BreakLooseEvent
 {
     public RunInputBeginEvent () : base () {}
+
+    public RunInputBeginEvent Setup() { return this; }
 }

@@ -3,6 +3,6 @@ public enum ZombieType {
 	/// Numbers are explicit, so a new type takes the next free value, 3.
 	/// </summary>
 	STATIC = 0,
-	RUNNER = 1,
+	AGRECIVE = 1,
 	REACTIVE = 2,
 }

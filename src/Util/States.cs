@@ -1,4 +1,4 @@
-namespace Util {
+namespace Core {
 	public enum States {
 		Loading = 0,
 		MainMenu = 1,
@@ -10,9 +10,10 @@ namespace Util {
 		PauseTutorial = 7,
 		Unpausing = 8,
 		Dying = 9,
+		Dead = 10,
 		/// <summary>
 		/// Length equals the count of states above it, so new states go before it and raise it.
 		/// </summary>
-		Length = 10,
+		Length = 11,
 	}
 }

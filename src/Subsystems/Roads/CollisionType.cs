@@ -1,0 +1,14 @@
+namespace Subsystems.Roads
+{
+	public enum CollisionType
+	{
+		None,
+		Front,
+		Deadly,
+		Left,
+		Right,
+		Up,
+		Down,
+		Bump
+	}
+}

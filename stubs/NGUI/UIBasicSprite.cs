@@ -1,0 +1,13 @@
+// Stand-in for NGUI's UIBasicSprite: the base of sprites and textures, with its flip setting.
+public abstract class UIBasicSprite : UIWidget
+{
+	public enum Flip
+	{
+		Nothing,
+		Horizontally,
+		Vertically,
+		Both,
+	}
+
+	public Flip flip = Flip.Nothing;
+}

@@ -1,0 +1,6 @@
+// Stand-in for NGUI's UISprite: holds the atlas and the name of the sprite it shows.
+public class UISprite : UIBasicSprite
+{
+	public UIAtlas atlas;
+	public string spriteName;
+}

@@ -1,0 +1,89 @@
+// Stand-in for UnityEngine's WWW: a real HTTP request (GET, or POST with data) through HttpClient, started by the constructor.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public sealed class WWW : IDisposable
+	{
+		static HttpClient s_Client = new HttpClient();
+
+		Task m_Task;
+		byte[] m_Bytes;
+		string m_Error;
+
+		public WWW(string url)
+		{
+			m_Task = Run(new HttpRequestMessage(HttpMethod.Get, url));
+		}
+
+		public WWW(string url, byte[] postData) : this(url, postData, null)
+		{
+		}
+
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		{
+			HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url);
+			request.Content = new ByteArrayContent(postData);
+			request.Content.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");
+			if (headers != null)
+			{
+				foreach (KeyValuePair<string, string> header in headers)
+				{
+					if (string.Equals(header.Key, "Content-Type", StringComparison.OrdinalIgnoreCase))
+						request.Content.Headers.ContentType = MediaTypeHeaderValue.Parse(header.Value);
+					else
+						request.Headers.TryAddWithoutValidation(header.Key, header.Value);
+				}
+			}
+			m_Task = Run(request);
+		}
+
+		async Task Run(HttpRequestMessage request)
+		{
+			try
+			{
+				using (HttpResponseMessage response = await s_Client.SendAsync(request).ConfigureAwait(false))
+				{
+					m_Bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+					if (!response.IsSuccessStatusCode)
+						m_Error = (int)response.StatusCode + " " + response.ReasonPhrase;
+				}
+			}
+			catch (Exception e)
+			{
+				m_Error = e.Message;
+			}
+			finally
+			{
+				request.Dispose();
+			}
+		}
+
+		public bool isDone { get { return m_Task.IsCompleted; } }
+
+		public string error { get { return isDone ? m_Error : null; } }
+
+		public byte[] bytes { get { return isDone && m_Bytes != null ? m_Bytes : new byte[0]; } }
+
+		public string text { get { return Encoding.UTF8.GetString(bytes); } }
+
+		public Texture2D texture
+		{
+			get
+			{
+				Texture2D texture = new Texture2D(2, 2);
+				texture.LoadImage(bytes);
+				return texture;
+			}
+		}
+
+		public void Dispose()
+		{
+		}
+	}
+}
