@@ -37,4 +37,9 @@ public class LanguageCell : MonoBehaviour {
 		m_Tick.gameObject.SetActive (value);
 	}
 
+	// The cell's button: the settings panel takes this cell's language.
+	public void OnLanguageClick () {
+		NGUITools.FindInParents<SettingsPanelController>(gameObject).SetLanguage(m_LanguageName.text);
+	}
+
 }

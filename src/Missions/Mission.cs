@@ -52,12 +52,14 @@ public abstract class Mission : IMission {
 	}
 	
 	/// <summary>
-	/// Version 1 stores SkipCost first and then falls through to the version 0 fields. Version 0
+	/// Version 2 stores ForcedCompleted (a paid skip) before the version 1 fields. Version 1 stores
+	/// SkipCost first and then falls through to the version 0 fields. Version 0
 	/// data keeps the constructor's SkipCost of 1000, and an unknown version reads nothing further.
 	/// </summary>
 	public virtual void Load(BinaryReader reader) {
 		int version = reader.ReadInt32();
 		switch (version) {
+			case 2: ForcedCompleted = reader.ReadBoolean(); goto case 1;
 			case 1: SkipCost = reader.ReadInt32(); goto case 0;
 			case 0:
 				ID = reader.ReadInt32();
@@ -69,10 +71,11 @@ public abstract class Mission : IMission {
 		}
 	}
 	/// <summary>
-	/// The field order has to match the version 1 branch of Load.
+	/// The field order has to match the version 2 branch of Load.
 	/// </summary>
 	public virtual void Save(BinaryWriter writer) {
-		writer.Write(1);
+		writer.Write(2);
+		writer.Write(ForcedCompleted);
 		writer.Write(SkipCost);
 		writer.Write(ID);
 		writer.Write(Stamps);

@@ -108,7 +108,8 @@ namespace Database.Objects
 
 		/// <summary>
 		/// Refused when short. A spend counts for the spend-coins missions; when missions then have
-		/// stamps to give, the mission-complete screen opens and continues to `from`.
+		/// stamps to give, the mission-complete screen opens and continues to `from`; with None (a
+		/// mission skip) the stamps wait for the next run's end.
 		/// </summary>
 		public bool DebitCoins(int amount, MissionCompleteContinueCallback from)
 		{
@@ -117,7 +118,7 @@ namespace Database.Objects
 			m_Coins -= amount;
 			Save();
 			InstanceEvents.PushEvent(InstanceEvents.coinSpentEvent.Setup(amount));
-			if (BaseData.missionEngine.HasStampsToReceive())
+			if (from != MissionCompleteContinueCallback.None && BaseData.missionEngine.HasStampsToReceive())
 			{
 				Game game = Game.GetGame();
 				game.guiController.OpenMissionCompletePanel(BaseData.missionEngine.UpdateRankAndMissionSet(), game.GetRun(), from);
