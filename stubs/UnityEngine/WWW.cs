@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's WWW: a real HTTP request (GET, or POST with data) through HttpClient, started by the constructor.
+// Stand-in for UnityEngine's WWW: a real HTTP request (GET, or POST with data) through HttpClient, started by the constructor; this machine has no network but loopback, so any other host fails as unreachable without a lookup.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -47,6 +47,8 @@ namespace UnityEngine
 		{
 			try
 			{
+				if (!request.RequestUri.IsLoopback)
+					throw new HttpRequestException("Cannot resolve destination host");
 				using (HttpResponseMessage response = await s_Client.SendAsync(request).ConfigureAwait(false))
 				{
 					m_Bytes = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
