@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK's FB: one local user signs in; Init calls back on a later frame, API("/me...") answers that user.
+// Stand-in for the Facebook SDK's FB: one local user signs in; Init calls back on a later frame, API("/me...") answers that user; the feed and invite dialogs show as log lines.
 using System;
 using System.Collections.Generic;
 using Facebook;
@@ -95,6 +95,7 @@ public static class FB
 		Dictionary<string, string[]> properties = null,
 		FacebookDelegate callback = null)
 	{
+		Debug.Log("Facebook feed: " + linkName + " | " + linkCaption + " | " + link);
 		if (callback != null) callback(new FBResult("{\"id\":\"" + UserId + "_1\"}"));
 	}
 
@@ -108,6 +109,7 @@ public static class FB
 		string title = "",
 		FacebookDelegate callback = null)
 	{
+		Debug.Log("Facebook invite: " + title + " | " + message);
 		if (callback != null) callback(new FBResult("{\"request\":\"1\",\"to\":[]}"));
 	}
 
