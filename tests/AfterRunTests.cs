@@ -21,13 +21,13 @@ public class AfterRunTests : MenuTest
 		Click("EarnCoinsTab");
 		Click("CloseButton");
 
-		PlayUntilDead();
+		PlayUntilRunEnds();
 		Assert.True(Session.IsOnScreen("RateWindow"), Session.Screen());
 		Assert.False(Session.IsOnScreen("ConfirmWindow"), Session.Screen());
 		Click("LaterButton");
 		Click("HomeButton");
 
-		PlayUntilDead();
+		PlayUntilRunEnds();
 		Assert.False(Session.IsOnScreen("RateWindow"), Session.Screen());
 		Assert.Equal("Watch a video and get 1500 coins?", Text("Message"));
 		int coins = BaseData.inventory.GetCoins();
@@ -51,7 +51,7 @@ public class AfterRunTests : MenuTest
 		PlayerPrefs.SetString(PrefsKey.LastAdsDisplayed, DateTime.Now.Ticks.ToString());
 		PlayerPrefs.SetInt(PrefsKey.RunsToShowAdsOnDeath, Constants.PC_DEATHADS_RUNS);
 
-		PlayUntilDead();
+		PlayUntilRunEnds();
 		Assert.True(Batch.AdsModule.HasAdForPlacement("Game Over"));
 		Assert.True(ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.locationFromName("Game Over")));
 		Click("HomeButton");
@@ -59,7 +59,7 @@ public class AfterRunTests : MenuTest
 		List<string> shown = new List<string>();
 		Batch.AdsModule.onAdClosed += delegate(string placement) { shown.Add("Batch " + placement); };
 		ChartboostSDK.Chartboost.didDismissInterstitial += delegate(ChartboostSDK.CBLocation location) { shown.Add("Chartboost " + location); };
-		PlayUntilDead();
+		PlayUntilRunEnds();
 		Assert.Equal(new[] { "Batch Game Over" }, shown);
 		Assert.Equal(0, PlayerPrefs.GetInt(PrefsKey.RunsToShowAdsOnDeath));
 		Assert.False(Session.IsOnScreen("ConfirmWindow"), Session.Screen());

@@ -2,7 +2,7 @@ using Core;
 using UnityEngine;
 using Xunit;
 
-public class BackKeyTests : ServiceTest
+public class BackKeyTests : GameTest
 {
 	/// <summary>
 	/// Job: the back key. On the main menu it asks to quit (No stays, Yes quits); on the other

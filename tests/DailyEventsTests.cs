@@ -23,7 +23,7 @@ public class DailyEventsTests : MenuTest
 		BaseData.inventory.m_DailyChallengesElapsedTime = 29f;
 		BaseData.inventory.m_DailyRewardsLastReceived = DateTime.UtcNow.AddHours(-21);
 		BaseData.inventory.Save();
-		PlayUntilDead();
+		PlayUntilRunEnds();
 		Click("CloseButton");
 		Click("HomeButton");
 		Assert.Equal("2", Text("Count"));

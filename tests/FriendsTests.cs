@@ -29,7 +29,7 @@ public class FriendsTests : ServiceTest
 		Assert.Contains("Facebook invite: Select friends to invite", Log());
 		Click("CloseButton");
 
-		PlayUntilDeath();
+		PlayUntilRunEnds();
 		int highScore = BaseData.playerConfig.HighScore;
 		Assert.True(WaitUntil(() => Session.FindClickable("ShareButton") != null, 5f), Session.Screen());
 		Click("ShareButton");

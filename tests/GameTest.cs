@@ -95,12 +95,18 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
+	/// <summary>The game server's address in the game's settings (constants.txt).</summary>
+	protected static string ServerUrl()
+	{
+		string text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "data_files", "constants.txt"));
+		return LitJson.JsonMapper.ToObject(text)["GAME_SERVER_URL"].ToString();
+	}
+
 	/// <summary>Starts the game-server stand-in on the port of the game's settings (127.0.0.1).</summary>
 	protected void StartServer()
 	{
-		string text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "data_files", "constants.txt"));
 		m_Server = new GameServerStandIn.Server();
-		m_Server.Start(new Uri(LitJson.JsonMapper.ToObject(text)["GAME_SERVER_URL"].ToString()).Port);
+		m_Server.Start(new Uri(ServerUrl()).Port);
 	}
 
 	/// <summary>Starts the program on this test's data and runs frames until the main menu shows.</summary>
@@ -129,17 +135,48 @@ public abstract class GameTest : IDisposable
 		return true;
 	}
 
+	/// <summary>Runs frames of game time, without waiting for the network, until the condition holds; false if it does not within the time.</summary>
+	protected static bool StepUntil(Func<bool> condition, float maxSeconds)
+	{
+		for (int i = 0; i < (int)(maxSeconds / Session.FRAME_TIME) && !condition(); i++)
+			Session.Step();
+		return condition();
+	}
+
+	/// <summary>
+	/// Plays a run without touching the screen until it ends, then runs half a second more for the
+	/// screens its end opens (game over or mission complete, rate, ads, video offer).
+	/// </summary>
+	protected static void PlayUntilRunEnds()
+	{
+		Click("PlayButton");
+		StepUntilRunEnds();
+		Session.Frames(0.5f);
+	}
+
+	/// <summary>
+	/// Steps frames of the run under way, with no input, up to the frame it ends: the game is back in
+	/// its menu state, the run saved and the game over or mission-complete screen opened.
+	/// </summary>
+	protected static void StepUntilRunEnds()
+	{
+		Assert.True(StepUntil(() => Session.Game.GetState() == Core.States.MainMenu, 60f), Session.Screen());
+		Assert.True(Session.IsOnScreen("GameOverPanel") || Session.IsOnScreen("MissionCompletePanel"), Session.Screen());
+	}
+
 	protected static void Click(string name)
 	{
 		Assert.True(Session.Click(name), "no clickable " + name + " on\n" + Session.Screen());
 		Session.Frames(0.5f);
 	}
 
-	/// <summary>The text of the active label of that object name.</summary>
-	protected static string Text(string objectName)
+	/// <summary>The text of the active label of that object name; with a panel name, of the one inside that panel on screen.</summary>
+	protected static string Text(string objectName, string panelName = null)
 	{
-		UILabel label = UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>()
-			.FirstOrDefault(l => l.gameObject.activeInHierarchy && l.name == objectName);
+		GameObject panel = panelName == null ? null : GameObject.Find(panelName);
+		Assert.True(panelName == null || panel != null, "no panel " + panelName + " on\n" + Session.Screen());
+		UILabel[] labels = panel == null ? UnityEngine.Object.FindObjectsOfType(typeof(UILabel)).Cast<UILabel>().ToArray() : panel.GetComponentsInChildren<UILabel>();
+		UILabel label = labels.FirstOrDefault(l => l.gameObject.activeInHierarchy && l.name == objectName);
 		Assert.True(label != null, "no label " + objectName + " on\n" + Session.Screen());
 		return label.text;
 	}

@@ -22,9 +22,9 @@ public class RunTests : GameTest
 		Click("PlayButton");
 		Assert.True(Session.IsOnScreen("InGamePanel"));
 		Assert.Equal(States.PreparingToRun, Session.Game.GetState());
-		Assert.True(RunSteps.Until(() => Session.Game.GetState() == States.Running, 5f));
+		Assert.True(StepUntil(() => Session.Game.GetState() == States.Running, 5f));
 		// The start block's 8 coins lie in the middle lane, where the run begins.
-		Assert.True(RunSteps.Until(() => RunSteps.Player.GetZ() > 48f, 5f));
+		Assert.True(StepUntil(() => RunSteps.Player.GetZ() > 48f, 5f));
 		Assert.Equal("8", Text("CoinsValue"));
 
 		Session.Swipe("left");
@@ -35,12 +35,12 @@ public class RunTests : GameTest
 		Assert.Equal(0f, RunSteps.Player.transform.position.x);
 		Session.Swipe("up");
 		Assert.True(RunSteps.Player.GetY() > 0.5f);
-		Assert.True(RunSteps.Until(() => RunSteps.Player.IsOnGround(), 2f));
+		Assert.True(StepUntil(() => RunSteps.Player.IsOnGround(), 2f));
 		Session.Swipe("down");
 		Assert.True(RunSteps.Player.IsRolling());
 
 		// Staying in the middle lane the run ends on an obstacle of the next blocks.
-		Assert.True(RunSteps.Until(() => Session.IsOnScreen("GameOverPanel"), 60f), Session.Screen());
+		Assert.True(StepUntil(() => Session.IsOnScreen("GameOverPanel"), 60f), Session.Screen());
 		Run run = Assert.Single(BaseData.runs.GetAll());
 		Assert.True(run.coins >= 8);
 		Assert.Equal(run.coins.ToString("D4"), Text("CoinsValue"));
@@ -65,15 +65,15 @@ public class RunTests : GameTest
 		RunSteps.WriteRoad(dataPath, RunSteps.Zombie(1, 30f) + RunSteps.Zombie(1, 42f));
 		Start();
 		Click("PlayButton");
-		Assert.True(RunSteps.Until(() => Session.Game.GetState() == States.Running, 5f));
+		Assert.True(StepUntil(() => Session.Game.GetState() == States.Running, 5f));
 
-		Zombie first = RunSteps.TapAtNextZombie();
+		Zombie first = TapAtNextZombie();
 		Session.Frames(0.3f);
 		Assert.False(first.IsAlive());
 		Assert.False(RunSteps.Player.IsInjured());
 		Assert.DoesNotContain("Combo=", Session.Screen());
 
-		Zombie second = RunSteps.TapAtNextZombie();
+		Zombie second = TapAtNextZombie();
 		Session.Frames(0.3f);
 		Assert.False(second.IsAlive());
 		Assert.False(RunSteps.Player.IsInjured());
@@ -90,16 +90,16 @@ public class RunTests : GameTest
 			RunSteps.Zombie(0, 140f));
 		Start();
 		Click("PlayButton");
-		Assert.True(RunSteps.Until(() => Session.Game.GetState() == States.Running, 5f));
+		Assert.True(StepUntil(() => Session.Game.GetState() == States.Running, 5f));
 		Assert.NotNull(GameObject.Find("MagneticCell"));
 		Assert.Equal("0", Text("EnergyDrinksCount"));
 
 		// In the left lane the magnet still pulls in the middle lane's coins.
 		Session.Swipe("left");
-		Assert.True(RunSteps.Until(() => RunSteps.Player.GetZ() > 50f, 5f));
+		Assert.True(StepUntil(() => RunSteps.Player.GetZ() > 50f, 5f));
 		Assert.Equal("8", Text("CoinsValue"));
 
-		Assert.True(RunSteps.Until(() => RunSteps.Player.GetZ() > 64f, 2f));
+		Assert.True(StepUntil(() => RunSteps.Player.GetZ() > 64f, 2f));
 		Assert.NotNull(GameObject.Find("SkyrunnerCell"));
 		Assert.Equal("5", Text("Bullets"));
 		Assert.Equal("1", Text("EnergyDrinksCount"));
@@ -107,12 +107,12 @@ public class RunTests : GameTest
 		// Jet boots: a jump well above the 1.9 m of a plain one.
 		Session.Swipe("up");
 		float top = 0f;
-		Assert.True(RunSteps.Until(() => { top = Math.Max(top, RunSteps.Player.GetY()); return RunSteps.Player.IsOnGround(); }, 4f));
+		Assert.True(StepUntil(() => { top = Math.Max(top, RunSteps.Player.GetY()); return RunSteps.Player.IsOnGround(); }, 4f));
 		Assert.True(top > 2.5f, "top " + top);
 
 		// Pistols: two shots from afar kill the zombie ahead.
 		Zombie zombie = Road.GetNearZombies(0).Single();
-		Assert.True(RunSteps.Until(() => zombie.GetZ() - RunSteps.Player.GetZ() < 25f, 5f));
+		Assert.True(StepUntil(() => zombie.GetZ() - RunSteps.Player.GetZ() < 25f, 5f));
 		Session.Tap();
 		Session.Frames(0.3f);
 		Session.Tap();
@@ -131,7 +131,7 @@ public class RunTests : GameTest
 		new Inventory().CreditInstantRage(1);
 		Start();
 		Click("PlayButton");
-		Assert.True(RunSteps.Until(() => Session.Game.GetState() == States.Running, 5f));
+		Assert.True(StepUntil(() => Session.Game.GetState() == States.Running, 5f));
 		Assert.Equal("1", Text("EnergyDrinksCount"));
 
 		Click("FuryButton");
@@ -140,7 +140,7 @@ public class RunTests : GameTest
 		Assert.True(GameObject.Find("FuryProgress").GetComponent<UIProgressBar>().value > 0.8f);
 
 		// A frontal car crash is deadly, but the fury turns it into a jump and ends.
-		Assert.True(RunSteps.Until(() => RunSteps.Player.GetZ() > 60f, 3f));
+		Assert.True(StepUntil(() => RunSteps.Player.GetZ() > 60f, 3f));
 		Session.Frames(0.5f);
 		Assert.False(RunSteps.Player.IsDying());
 		Assert.False(RunSteps.Player.WithFuryAttack());
@@ -153,7 +153,7 @@ public class RunTests : GameTest
 		if (InNewProcess()) return;
 		Start();
 		Click("PlayButton");
-		Assert.True(RunSteps.Until(() => Session.Game.GetState() == States.Running, 5f));
+		Assert.True(StepUntil(() => Session.Game.GetState() == States.Running, 5f));
 		Session.Frames(0.3f);
 
 		Click("PauseButton");
@@ -167,7 +167,7 @@ public class RunTests : GameTest
 		Assert.Equal("3", Text("Seconds"));
 		Session.Frames(1.5f);
 		Assert.Equal(z, RunSteps.Player.GetZ());
-		Assert.True(RunSteps.Until(() => Session.Game.GetState() == States.Running, 3f));
+		Assert.True(StepUntil(() => Session.Game.GetState() == States.Running, 3f));
 		Session.Frames(0.5f);
 		Assert.True(RunSteps.Player.GetZ() > z + 5f);
 
@@ -186,12 +186,11 @@ public class RunTests : GameTest
 		Application.persistentDataPath = dataPath;
 		new PlayerConfig().HighScore = 50;
 		Start();
-		Click("PlayButton");
-		Assert.True(RunSteps.Until(() => Session.IsOnScreen("GameOverPanel"), 60f), Session.Screen());
+		PlayUntilRunEnds();
 		Assert.Equal("NewHighScorePanel", Session.CurrentPanel().name);
-		int score = int.Parse(RunSteps.Label("NewHighScorePanel", "Score"));
+		int score = int.Parse(Text("Score", "NewHighScorePanel"));
 		Assert.True(score > 50);
-		Assert.Equal(score, int.Parse(RunSteps.Label("GameOverPanel", "ScoreValue")));
+		Assert.Equal(score, int.Parse(Text("ScoreValue", "GameOverPanel")));
 		Click("CloseButton");
 		Assert.False(Session.IsOnScreen("NewHighScorePanel"));
 		Assert.Equal(score, new PlayerConfig().HighScore);
@@ -226,16 +225,16 @@ public class RunTests : GameTest
 			RunSteps.Obstacle("obstacle_barricade_01", 1, 70f));
 		Start();
 		Click("PlayButton");
-		Assert.True(RunSteps.Until(() => Session.Game.GetState() == States.Running, 5f));
+		Assert.True(StepUntil(() => Session.Game.GetState() == States.Running, 5f));
 
 		// A low barricade is cleared by a jump.
-		Assert.True(RunSteps.Until(() => RunSteps.Player.GetZ() > 26f, 2f));
+		Assert.True(StepUntil(() => RunSteps.Player.GetZ() > 26f, 2f));
 		Session.Swipe("up");
-		Assert.True(RunSteps.Until(() => RunSteps.Player.GetZ() > 36f, 2f));
+		Assert.True(StepUntil(() => RunSteps.Player.GetZ() > 36f, 2f));
 		Assert.False(RunSteps.Player.IsInjured());
 
 		// Moving into a car beside injures and bounces the player back to the lane.
-		Assert.True(RunSteps.Until(() => RunSteps.Player.GetZ() > 52f, 2f));
+		Assert.True(StepUntil(() => RunSteps.Player.GetZ() > 52f, 2f));
 		Session.Swipe("left");
 		Session.Frames(0.3f);
 		Assert.True(RunSteps.Player.IsInjured());
@@ -243,41 +242,27 @@ public class RunTests : GameTest
 		Assert.Equal(1, RunSteps.Player.GetTrack());
 
 		// A frontal hit while still injured kills.
-		Assert.True(RunSteps.Until(() => RunSteps.Player.IsDying(), 2f));
+		Assert.True(StepUntil(() => RunSteps.Player.IsDying(), 2f));
 		Assert.Equal(CollisionType.Front, RunSteps.Player.GetLastCollision());
-		Assert.True(RunSteps.Until(() => Session.IsOnScreen("GameOverPanel"), 5f));
+		Assert.True(StepUntil(() => Session.IsOnScreen("GameOverPanel"), 5f));
+	}
+
+	/// <summary>Steps until the next live zombie in the player's lane is under 3 m ahead, then taps.</summary>
+	static Zombie TapAtNextZombie()
+	{
+		Zombie zombie = Road.GetNearZombies(RunSteps.Player.GetTrack()).First(z => z.IsAlive());
+		Assert.True(StepUntil(() => zombie.GetZ() - RunSteps.Player.GetZ() < 3f, 5f));
+		Session.Tap();
+		return zombie;
 	}
 }
 
-/// <summary>Steps of a run the run and tutorial tests share.</summary>
+/// <summary>The runner, and the roads the run tests write; the tutorial tests share the runner.</summary>
 static class RunSteps
 {
 	public static BreakLoosePlayer Player
 	{
 		get { return Session.Game.player; }
-	}
-
-	/// <summary>Runs frames of game time until the condition holds; false if it does not within the time.</summary>
-	public static bool Until(Func<bool> condition, float seconds)
-	{
-		for (int i = 0; i < (int)(seconds / Session.FRAME_TIME) && !condition(); i++)
-			Session.Step();
-		return condition();
-	}
-
-	/// <summary>Steps until the next live zombie in the player's lane is under 3 m ahead, then taps.</summary>
-	public static Zombie TapAtNextZombie()
-	{
-		Zombie zombie = Road.GetNearZombies(Player.GetTrack()).First(z => z.IsAlive());
-		Assert.True(Until(() => zombie.GetZ() - Player.GetZ() < 3f, 5f));
-		Session.Tap();
-		return zombie;
-	}
-
-	/// <summary>The text of a label inside a panel on screen.</summary>
-	public static string Label(string panel, string name)
-	{
-		return GameObject.Find(panel).GetComponentsInChildren<UILabel>().First(l => l.name == name).text;
 	}
 
 	/// <summary>

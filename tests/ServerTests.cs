@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using GameServer;
 using Xunit;
 
-public class ServerTests : ServiceTest
+public class ServerTests : GameTest
 {
 	/// <summary>
 	/// Job: the game server. The first start registers the installation; a finished run is uploaded
@@ -16,7 +16,9 @@ public class ServerTests : ServiceTest
 		StartServer();
 		Start();
 		Assert.True(WaitUntil(() => BaseData.playerConfig.InstallationID == 1));
-		PlayUntilDeath();
+		// Up to the frame the run ends, which sends it, so the saved run is read before the answer comes.
+		Click("PlayButton");
+		StepUntilRunEnds();
 		Assert.Single(BaseData.runs.GetAll());
 		Assert.True(WaitUntil(() => BaseData.runs.GetAll().Count == 0));
 		NewProcess(nameof(Restart));

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Net.Http;
 using System.Text;
@@ -6,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Shared steps of the settings, friends, server and saving tests.
+/// Shared steps of the friends and data-file tests: the program's log, another player on the game server.
 /// </summary>
 public abstract class ServiceTest : GameTest
 {
@@ -27,21 +26,6 @@ public abstract class ServiceTest : GameTest
 		return m_Log.ToString();
 	}
 
-	/// <summary>Plays a run without touching the screen until the run ends (game over or mission-complete screen).</summary>
-	protected static void PlayUntilDeath()
-	{
-		Click("PlayButton");
-		StepUntilRunEnds();
-	}
-
-	/// <summary>Steps frames (no network waits) until the run's end shows the game over or the mission-complete screen.</summary>
-	protected static void StepUntilRunEnds()
-	{
-		for (int i = 0; i < 60 * 30 && !Session.IsOnScreen("GameOverPanel") && !Session.IsOnScreen("MissionCompletePanel"); i++)
-			Session.Step();
-		Assert.True(Session.IsOnScreen("GameOverPanel") || Session.IsOnScreen("MissionCompletePanel"), Session.Screen());
-	}
-
 	/// <summary>
 	/// Another player's device, signed in to Facebook, registers with the game server (the
 	/// game's envelope with one FB_REGISTER package), carrying that player's best score.
@@ -55,11 +39,5 @@ public abstract class ServiceTest : GameTest
 			string answer = client.PostAsync(ServerUrl(), new StringContent(envelope, Encoding.UTF8)).Result.Content.ReadAsStringAsync().Result;
 			Assert.Contains("<success>1</success>", answer);
 		}
-	}
-
-	private static string ServerUrl()
-	{
-		string text = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "data_files", "constants.txt"));
-		return LitJson.JsonMapper.ToObject(text)["GAME_SERVER_URL"].ToString();
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class SettingsTests : ServiceTest
+public class SettingsTests : GameTest
 {
 	/// <summary>
 	/// Job: settings. Sound and music off, the hand changed and the language switched show at once and

@@ -76,7 +76,7 @@ public class ShopTests : MenuTest
 	{
 		if (InNewProcess()) return;
 		StartWithHighScore();
-		PlayUntilDead();
+		PlayUntilRunEnds();
 		int coins = BaseData.inventory.GetCoins();
 
 		Click("DoubleCoinsButton");

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class StartTests : ServiceTest
+public class StartTests : GameTest
 {
 	[Fact]
 	public void LoadingScreenThenMainMenuWithRankIcon()
@@ -36,7 +36,7 @@ public class StartTests : ServiceTest
 		Click("SettingsButton");
 		Click("MusicButton");
 		Click("CloseButton");
-		PlayUntilDeath();
+		PlayUntilRunEnds();
 		Assert.Equal(1, BaseData.missionEngine.GetRankIndex());
 		// What the restart must show, handed over in a file of the test's data folder.
 		File.WriteAllLines(Path.Combine(dataPath, "expected.txt"), new[] {

@@ -19,7 +19,7 @@ public class TutorialTests : GameTest
 		};
 		for (int i = 0; i < steps.GetLength(0); i++)
 		{
-			Assert.True(RunSteps.Until(() => Session.Game.GetState() == States.PauseTutorial, 10f), Session.Screen());
+			Assert.True(StepUntil(() => Session.Game.GetState() == States.PauseTutorial, 10f), Session.Screen());
 			Assert.NotNull(GameObject.Find(steps[i, 1]));
 			if (i == 0)
 			{
@@ -38,7 +38,7 @@ public class TutorialTests : GameTest
 				Session.Swipe(steps[i, 0]);
 			Assert.NotEqual(States.PauseTutorial, Session.Game.GetState());
 		}
-		Assert.True(RunSteps.Until(() => Session.Game.GetState() == States.Running, 3f));
+		Assert.True(StepUntil(() => Session.Game.GetState() == States.Running, 3f));
 		Assert.NotNull(GameObject.Find("FinishedHint"));
 		NewProcess(nameof(DoneOnRestartThenResetInSettings));
 	}
@@ -52,7 +52,7 @@ public class TutorialTests : GameTest
 		Click("CloseButton");
 		Assert.DoesNotContain("ShopButton", Session.Screen());
 		Click("PlayButton");
-		Assert.True(RunSteps.Until(() => Session.Game.GetState() == States.PauseTutorial, 10f), Session.Screen());
+		Assert.True(StepUntil(() => Session.Game.GetState() == States.PauseTutorial, 10f), Session.Screen());
 		Assert.NotNull(GameObject.Find("SwipeRightHint"));
 	}
 }
