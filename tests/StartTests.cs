@@ -29,6 +29,8 @@ public class StartTests : GameTest
 		Click("FriendsButton");
 		Click("FacebookLoginButton");
 		Click("CloseButton");
+		// Enough for two skips, whichever missions were drawn.
+		BaseData.inventory.CreditCoins(2000);
 		Click("MissionsButton");
 		Click("SkipButton#1");
 		Click("SkipButton#1");
