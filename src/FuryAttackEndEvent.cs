@@ -2,8 +2,6 @@ public class FuryAttackEndEvent : BreakLooseEvent
 {
     public FuryAttackEndEvent() : base() {}
 
-    public FuryAttackEndEvent Setup() { return this; }
-
     public override void UpdateParticleSystem(PlayerAnimator playerAnimator)
     {
         playerAnimator.OnFuryAttackEnd();

@@ -7,7 +7,7 @@ using System;
 /// </summary>
 public class InAppPurchases
 {
-    public const string COINS_PACK_PREFIX = "com.breakloose.coinspack";
+    private const string COINS_PACK_PREFIX = "com.breakloose.coinspack";
     private Util.SuccessResultCallback m_PurchaseCallback;
     private Util.SuccessResultCallback m_RestoreCallback;
 

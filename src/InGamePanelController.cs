@@ -75,7 +75,7 @@ public class InGamePanelController : PanelController {
 
     public void ShowCombo(ZombieKillerTitle zkt)
 	{
-        // NONE and ZK show no combo.
+        // None and FirstKill show no combo.
         if (zkt ==  ZombieKillerTitle.None || zkt == ZombieKillerTitle.FirstKill) return;
 
         Sound.PlayComboSound(zkt);

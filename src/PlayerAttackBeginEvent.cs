@@ -5,8 +5,6 @@ public class PlayerAttackBeginEvent : BreakLooseEvent
 {
     public PlayerAttackBeginEvent () : base () {}
 
-    public PlayerAttackBeginEvent Setup() { return this; }
-
     public override void UpdateSound()
     {
         Sound.PlayAttack();

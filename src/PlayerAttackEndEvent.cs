@@ -4,6 +4,4 @@
 public class PlayerAttackEndEvent : BreakLooseEvent
 {
 	public PlayerAttackEndEvent () : base () {}
-
-	public PlayerAttackEndEvent Setup() { return this; }
 }

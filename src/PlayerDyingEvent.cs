@@ -5,8 +5,6 @@ public class PlayerDyingEvent : BreakLooseEvent
 {
     public PlayerDyingEvent() : base() {}
 
-    public PlayerDyingEvent Setup() { return this; }
-
     public override void UpdateSound()
     {
         Sound.PlayDeathByImpact();

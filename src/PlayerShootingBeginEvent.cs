@@ -5,8 +5,6 @@ public class PlayerShootingBeginEvent : BreakLooseEvent
 {
     public PlayerShootingBeginEvent () : base () {}
 
-    public PlayerShootingBeginEvent Setup() { return this; }
-
     public override void UpdateSound()
     {
         Sound.PlayShot();

@@ -4,6 +4,4 @@
 public class PlayerShootingEndEvent : BreakLooseEvent
 {
 	public PlayerShootingEndEvent () : base () {}
-
-	public PlayerShootingEndEvent Setup() { return this; }
 }

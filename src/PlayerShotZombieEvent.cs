@@ -4,6 +4,4 @@
 public class PlayerShotZombieEvent : BreakLooseEvent
 {
     public PlayerShotZombieEvent() : base() {}
-
-    public PlayerShotZombieEvent Setup() { return this; }
 }

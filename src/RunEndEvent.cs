@@ -4,6 +4,4 @@
 public class RunEndEvent : BreakLooseEvent
 {
     public RunEndEvent () : base () {}
-
-    public RunEndEvent Setup() { return this; }
 }

@@ -4,6 +4,4 @@
 public class RunInputBeginEvent : BreakLooseEvent
 {
     public RunInputBeginEvent () : base () {}
-
-    public RunInputBeginEvent Setup() { return this; }
 }

@@ -51,7 +51,6 @@ namespace Connectors
 		/// </summary>
 		public override bool ShowVideo(string location = "Default", AdsShowDelegate callback = null)
 		{
-			if (callback != null) callback(ShowResult.Unavailable, location, 0);
 			return false;
 		}
 

@@ -36,7 +36,6 @@ namespace Core
 			{
 				if (b != g)
 				{
-					b.state = s;
 					b.OnChangeState(s);
 				}
 			}

@@ -29,7 +29,7 @@ namespace Database.Objects
 			}
 		}
 
-		public void Save()
+		private void Save()
 		{
 			base.Save(0);
 			foreach (int part in m_Parts)

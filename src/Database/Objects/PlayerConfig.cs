@@ -65,7 +65,6 @@ namespace Database.Objects
 		public int Character
 		{
 			get { return m_Character; }
-			set { m_Character = value; Save(); }
 		}
 
 		public bool TutorialFinished

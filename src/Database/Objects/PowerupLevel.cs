@@ -27,7 +27,7 @@ namespace Database.Objects
 			}
 		}
 
-		public void Save()
+		private void Save()
 		{
 			base.Save(0);
 			foreach (int level in m_Levels)
