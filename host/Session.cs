@@ -143,7 +143,6 @@ public static class Session
 	static void Touch(Vector2 position, TouchPhase phase)
 	{
 		UnityEngine.Touch t = new UnityEngine.Touch();
-		t.fingerId = 0;
 		t.position = position;
 		t.phase = phase;
 		Engine.SetTouches(t);

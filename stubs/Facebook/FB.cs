@@ -1,14 +1,13 @@
 // Stand-in for the Facebook SDK's FB: one local user signs in; Init calls back on a later frame, API("/me...") answers that user; the feed and invite dialogs show as log lines.
-using System;
 using System.Collections.Generic;
 using Facebook;
 using UnityEngine;
 
 public static class FB
 {
-	/// <summary>The one local user (not SDK API): the host may set the name before the game starts.</summary>
-	public static string LocalUserId = "10000000001";
-	public static string LocalUserName = "Local Player";
+	// The one local user.
+	private const string LocalUserId = "10000000001";
+	private const string LocalUserName = "Local Player";
 
 	// The session is kept in PlayerPrefs, as the SDK keeps its token on the device.
 	private const string SessionKey = "FB_AccessToken";

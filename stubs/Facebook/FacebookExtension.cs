@@ -1,7 +1,7 @@
 // Stand-in for the Facebook SDK's FacebookExtension namespace: src imports it and uses nothing from it.
 namespace FacebookExtension
 {
-	internal static class Placeholder
+	internal static class NamespaceMarker
 	{
 	}
 }

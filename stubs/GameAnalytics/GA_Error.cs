@@ -3,7 +3,6 @@ public class GA_Error
 {
 	public enum SeverityType
 	{
-		critical,
 		error,
 		warning
 	}

@@ -7,8 +7,8 @@ public static class MasterAudio
 	public static readonly HashSet<string> PlayingGroups = new HashSet<string>();
 	/// <summary>Buses muted now (not Master Audio API).</summary>
 	public static readonly HashSet<string> MutedBuses = new HashSet<string>();
-	/// <summary>The bus of each group that is not on "FX", as the Master Audio prefab assigns them (not Master Audio API).</summary>
-	public static readonly Dictionary<string, string> GroupBuses = new Dictionary<string, string>
+	// The bus of each group that is not on "FX", as the Master Audio prefab assigns them.
+	private static readonly Dictionary<string, string> m_GroupBuses = new Dictionary<string, string>
 	{
 		{ "Intro", "Music" },
 		{ "InGameMusic01", "Music" },
@@ -56,7 +56,7 @@ public static class MasterAudio
 		PlayingGroups.RemoveWhere(delegate(string group)
 		{
 			string bus;
-			return (GroupBuses.TryGetValue(group, out bus) ? bus : "FX") == busName;
+			return (m_GroupBuses.TryGetValue(group, out bus) ? bus : "FX") == busName;
 		});
 	}
 

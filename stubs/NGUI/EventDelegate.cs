@@ -1,5 +1,4 @@
 // Stand-in for NGUI's EventDelegate: a call of a parameterless method, given as a delegate or as a target and a method name.
-using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -28,16 +27,6 @@ public class EventDelegate
 		Set(target, methodName);
 	}
 
-	public MonoBehaviour target
-	{
-		get { return mTarget; }
-	}
-
-	public string methodName
-	{
-		get { return mMethodName; }
-	}
-
 	public void Set(MonoBehaviour target, string methodName)
 	{
 		mTarget = target;
@@ -54,16 +43,10 @@ public class EventDelegate
 			return true;
 		}
 		if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
-		for (Type type = mTarget.GetType(); type != null; type = type.BaseType)
-		{
-			MethodInfo method = type.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-			if (method != null)
-			{
-				method.Invoke(mTarget, BindingFlags.DoNotWrapExceptions, null, null, null);
-				return true;
-			}
-		}
-		return false;
+		MethodInfo method = Engine.FindMethod(mTarget.GetType(), mMethodName, 0);
+		if (method == null) return false;
+		method.Invoke(mTarget, BindingFlags.DoNotWrapExceptions, null, null, null);
+		return true;
 	}
 
 	// Runs a copy of the list, so callbacks may change the list itself.

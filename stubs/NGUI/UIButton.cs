@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class UIButton : UIWidgetContainer
 {
-	public static UIButton current;
-
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 	string mNormalSprite;
 
@@ -34,11 +32,6 @@ public class UIButton : UIWidgetContainer
 
 	public void OnClick()
 	{
-		if (isEnabled)
-		{
-			current = this;
-			EventDelegate.Execute(onClick);
-			current = null;
-		}
+		if (isEnabled) EventDelegate.Execute(onClick);
 	}
 }

@@ -1,24 +1,20 @@
 // Stand-in for NGUI's UIPlayTween: plays the tweens on a target object (on click, or when Play is called) and acts when they have all finished.
 using System;
-using System.Collections.Generic;
 using AnimationOrTween;
 using UnityEngine;
 
 public class UIPlayTween : MonoBehaviour
 {
 	public GameObject tweenTarget;
-	public Trigger trigger = Trigger.OnClick;
-	public Direction playDirection = Direction.Forward;
 	public EnableCondition ifDisabledOnPlay = EnableCondition.DoNothing;
 	public DisableCondition disableWhenFinished = DisableCondition.DoNotDisable;
-	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	[NonSerialized] int mActive = 0;
 	[NonSerialized] bool mForward = true;
 
 	public void OnClick()
 	{
-		if (enabled && trigger == Trigger.OnClick) Play(true);
+		if (enabled) Play(true);
 	}
 
 	public void Play(bool forward)
@@ -29,7 +25,6 @@ public class UIPlayTween : MonoBehaviour
 			if (ifDisabledOnPlay != EnableCondition.EnableThenPlay) return;
 			go.SetActive(true);
 		}
-		if (playDirection == Direction.Reverse) forward = !forward;
 		mForward = forward;
 		UITweener[] tweens = go.GetComponents<UITweener>();
 		mActive = 0;
@@ -38,13 +33,11 @@ public class UIPlayTween : MonoBehaviour
 			++mActive;
 			EventDelegate finished = new EventDelegate(OnFinished);
 			if (!tw.onFinished.Contains(finished)) tw.onFinished.Add(finished);
-			// Toggle plays forward from the start and backward from anywhere else.
-			bool twForward = playDirection == Direction.Toggle ? !(tw.tweenFactor > 0f) : forward;
-			tw.Play(twForward);
+			tw.Play(forward);
 		}
 	}
 
-	// Runs once per finished tween; after the last one it may hide the target, then runs onFinished.
+	// Runs once per finished tween; after the last one it may hide the target.
 	void OnFinished()
 	{
 		UITweener.current.RemoveOnFinished(new EventDelegate(OnFinished));
@@ -54,6 +47,5 @@ public class UIPlayTween : MonoBehaviour
 		{
 			(tweenTarget == null ? gameObject : tweenTarget).SetActive(false);
 		}
-		EventDelegate.Execute(onFinished);
 	}
 }

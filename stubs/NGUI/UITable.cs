@@ -7,9 +7,6 @@ public class UITable : UIWidgetContainer
 	public enum Sorting
 	{
 		None,
-		Alphabetic,
-		Horizontal,
-		Vertical,
 		Custom,
 	}
 

@@ -8,11 +8,6 @@ public abstract class UITweener : MonoBehaviour
 	public enum Method
 	{
 		Linear,
-		EaseIn,
-		EaseOut,
-		EaseInOut,
-		BounceIn,
-		BounceOut,
 	}
 
 	public enum Style
@@ -34,12 +29,6 @@ public abstract class UITweener : MonoBehaviour
 	[NonSerialized] float mStartTime = 0f;
 	[NonSerialized] float mFactor = 0f;
 	[NonSerialized] bool mForward = true;
-
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Mathf.Clamp01(value); }
-	}
 
 	float amountPerDelta
 	{

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIWidget: holds colour, alpha, size and depth; nothing is drawn.
+// Stand-in for NGUI's UIWidget: holds colour, alpha and size; nothing is drawn.
 using UnityEngine;
 
 public class UIWidget : UIRect
@@ -8,7 +8,6 @@ public class UIWidget : UIRect
 	public Color color = Color.white;
 	public int width = 100;
 	public int height = 100;
-	public int depth = 0;
 	public OnDimensionsChanged onChange;
 
 	public override float alpha

@@ -2,6 +2,5 @@
 public enum PurchaseType
 {
 	Consumable,
-	NonConsumable,
-	Subscription
+	NonConsumable
 }

@@ -11,7 +11,6 @@ public static class Unibiller
 	public static event Action<bool> onTransactionsRestored;
 
 	private static PurchasableItem[] m_Items;
-	private static Dictionary<string, int> m_PurchaseCounts = new Dictionary<string, int>();
 
 	public static PurchasableItem[] AllPurchasableItems
 	{
@@ -77,17 +76,11 @@ public static class Unibiller
 		}
 	}
 
+	/// <summary>
+	/// Nothing is ever bought here.
+	/// </summary>
 	public static int GetPurchaseCount(PurchasableItem item)
 	{
-		int count;
-		return m_PurchaseCounts.TryGetValue(item.Id, out count) ? count : 0;
-	}
-
-	/// <summary>
-	/// For tests only: sets what GetPurchaseCount reports for an item (0 clears it). It grants nothing else.
-	/// </summary>
-	public static void SetPurchaseCountForTests(string itemId, int count)
-	{
-		m_PurchaseCounts[itemId] = count;
+		return 0;
 	}
 }

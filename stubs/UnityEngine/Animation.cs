@@ -10,8 +10,7 @@ namespace UnityEngine
 		Loop = 2,
 		PingPong = 4,
 		Default = 0,
-		ClampForever = 8,
-		Clamp = 1
+		ClampForever = 8
 	}
 
 	// A clip as a prefab file lists it: {"name": "Idle 2", "length": 1.5, "wrapMode": "Loop"}.
@@ -64,7 +63,7 @@ namespace UnityEngine
 			m_Time = 0f;
 		}
 
-		// A Once/Clamp clip stops when its length has passed; Loop, PingPong and ClampForever play on until stopped.
+		// A Once (or Default) clip stops when its length has passed; Loop, PingPong and ClampForever play on until stopped.
 		internal bool IsPlaying()
 		{
 			if (!m_Enabled)
@@ -82,7 +81,6 @@ namespace UnityEngine
 	public sealed class Animation : Behaviour
 	{
 		public List<AnimationClip> clips = new List<AnimationClip>();
-		public WrapMode wrapMode;
 
 		[NonSerialized]
 		Dictionary<string, AnimationState> m_States;
@@ -98,7 +96,7 @@ namespace UnityEngine
 					{
 						AnimationState state = new AnimationState();
 						state.m_Clip = clip;
-						state.m_WrapMode = clip.wrapMode != WrapMode.Default ? clip.wrapMode : wrapMode;
+						state.m_WrapMode = clip.wrapMode;
 						m_States[clip.name] = state;
 					}
 				}

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine's Application: a settable persistentDataPath, scene loading through the Engine, OpenURL and Quit recorded for the host.
-using System;
 using System.IO;
 
 namespace UnityEngine

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's script attributes (RequireComponent, SerializeField, HideInInspector, ExecuteInEditMode, AddComponentMenu, ContextMenu); only RequireComponent acts (AddComponent adds the required types).
+// Stand-in for UnityEngine's script attributes (RequireComponent, HideInInspector, ExecuteInEditMode, AddComponentMenu, ContextMenu); only RequireComponent acts (AddComponent adds the required type).
 using System;
 
 namespace UnityEngine
@@ -6,18 +6,9 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		internal Type m_Type0;
-		internal Type m_Type1;
-		internal Type m_Type2;
+		internal Type m_Type;
 
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute
-	{
+		public RequireComponent(Type requiredComponent) { m_Type = requiredComponent; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine's Bounds: an axis-aligned box (center, size, extents, min, max).
-using System;
-
 namespace UnityEngine
 {
 	public struct Bounds
@@ -16,7 +14,7 @@ namespace UnityEngine
 
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
 		public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
+		public Vector3 extents { get { return m_Extents; } }
 		public Vector3 min { get { return m_Center - m_Extents; } }
 		public Vector3 max { get { return m_Center + m_Extents; } }
 

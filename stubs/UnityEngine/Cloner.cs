@@ -12,8 +12,8 @@ namespace UnityEngine
 
 		readonly Dictionary<object, object> m_Map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 
-		// The copy is a root object named "<name>(Clone)", at the original's world place (or the one given), awake at once when active.
-		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+		// The copy is a root object named "<name>(Clone)", at the original's world place, awake at once when active.
+		internal static Object Instantiate(Object original)
 		{
 			if (original == null)
 				throw new ArgumentException("The Object you want to instantiate is null.");
@@ -33,8 +33,8 @@ namespace UnityEngine
 			cloner.CopyFields(go);
 			root.name = go.name + "(Clone)";
 			Transform t = root.m_Transform;
-			t.m_LocalPosition = position.HasValue ? position.Value : go.m_Transform.position;
-			t.m_LocalRotation = rotation.HasValue ? rotation.Value : go.m_Transform.rotation;
+			t.m_LocalPosition = go.m_Transform.position;
+			t.m_LocalRotation = go.m_Transform.rotation;
 			Engine.Refresh(root);
 			return comp != null ? (Object)cloner.m_Map[comp] : root;
 		}
@@ -127,6 +127,13 @@ namespace UnityEngine
 			return fields;
 		}
 
+		// .NET's own assemblies, as opposed to the engine's and the game's.
+		internal static bool IsFramework(Assembly assembly)
+		{
+			string name = assembly.GetName().Name;
+			return name.StartsWith("System") || name.StartsWith("Microsoft") || name == "mscorlib" || name == "netstandard";
+		}
+
 		// Engine objects map into the copy (or stay); arrays, lists, dictionaries and the project's plain objects are copied deeply;
 		// delegates are bound to the copied targets; other framework objects keep the copy's own value.
 		object CloneValue(object v)
@@ -179,8 +186,7 @@ namespace UnityEngine
 					copy[CloneValue(entry.Key)] = CloneValue(entry.Value);
 				return copy;
 			}
-			string assembly = t.Assembly.GetName().Name;
-			if (assembly.StartsWith("System") || assembly.StartsWith("Microsoft") || assembly == "mscorlib" || assembly == "netstandard")
+			if (IsFramework(t.Assembly))
 				return t.IsValueType ? v : Skip;
 			if (t.IsValueType)
 			{

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine's Color: RGBA floats with Lerp and the named colours the code uses.
-using System;
 using System.Globalization;
 
 namespace UnityEngine

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine's Component and Behaviour: a part of a GameObject (lookups go to its GameObject); Behaviour adds enabled, which sends OnEnable/OnDisable.
-using System;
-
 namespace UnityEngine
 {
 	public class Component : Object
@@ -13,44 +11,21 @@ namespace UnityEngine
 		internal override string GetName() { return (object)m_GameObject != null ? m_GameObject.name : base.GetName(); }
 		internal override void SetName(string value) { if ((object)m_GameObject != null) m_GameObject.name = value; else base.SetName(value); }
 
-		public string tag
-		{
-			get { return m_GameObject.tag; }
-			set { m_GameObject.tag = value; }
-		}
+		public string tag { get { return m_GameObject.tag; } }
 
 		public Animation animation { get { return m_GameObject.animation; } }
 		public Collider collider { get { return m_GameObject.collider; } }
-		public Renderer renderer { get { return m_GameObject.renderer; } }
 		public Camera camera { get { return m_GameObject.camera; } }
-		public ParticleSystem particleSystem { get { return m_GameObject.particleSystem; } }
 
-		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
-
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			m_GameObject.SendMessage(methodName, value, options);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			m_GameObject.SendMessage(methodName, options);
-		}
 
 		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			m_GameObject.BroadcastMessage(methodName, parameter, options);
-		}
-
-		public void BroadcastMessage(string methodName, SendMessageOptions options)
-		{
-			m_GameObject.BroadcastMessage(methodName, options);
 		}
 	}
 

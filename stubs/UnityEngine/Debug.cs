@@ -8,7 +8,6 @@ namespace UnityEngine
 		public static bool isDebugBuild { get { return false; } }
 
 		public static void Log(object message) { Engine.LogWriter.WriteLine(message); }
-		public static void LogWarning(object message) { Engine.LogWriter.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Engine.LogWriter.WriteLine("Error: " + message); }
 		public static void LogException(Exception exception) { Engine.LogWriter.WriteLine("Exception: " + exception); }
 	}

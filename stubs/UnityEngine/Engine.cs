@@ -22,11 +22,8 @@ namespace UnityEngine
 		internal static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
 		internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
 		internal static double s_Time;
-		internal static double s_LevelLoadTime;
 		internal static int s_Frame;
 		internal static Touch[] s_Touches = new Touch[0];
-		internal static HashSet<KeyCode> s_KeysHeld = new HashSet<KeyCode>();
-		internal static HashSet<KeyCode> s_KeysDown = new HashSet<KeyCode>();
 		internal static HashSet<KeyCode> s_KeysUp = new HashSet<KeyCode>();
 		internal static AsyncOperation s_PendingLoad;
 		internal static string s_PendingLoadName;
@@ -35,7 +32,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
 		static readonly Dictionary<ValueTuple<Type, string, int>, MethodInfo> s_Methods = new Dictionary<ValueTuple<Type, string, int>, MethodInfo>();
 		static Touch[] s_NextTouches;
-		static HashSet<KeyCode> s_NextDown = new HashSet<KeyCode>();
+		static HashSet<KeyCode> s_KeysHeld = new HashSet<KeyCode>();
 		static HashSet<KeyCode> s_NextUp = new HashSet<KeyCode>();
 		static HashSet<long> s_Overlaps = new HashSet<long>();
 		static bool s_Loading;
@@ -69,7 +66,6 @@ namespace UnityEngine
 				if (!go.m_DontDestroyOnLoad) DestroyNow(go, true);
 			}
 			s_LoadedLevelName = name;
-			s_LevelLoadTime = s_Time;
 			s_Loading = true;
 			try
 			{
@@ -95,13 +91,11 @@ namespace UnityEngine
 			s_NextTouches = touches;
 		}
 
-		/// <summary>Presses or releases a key: GetKeyDown/GetKeyUp are true during the next Step, GetKey while held.</summary>
+		/// <summary>Presses or releases a key: after a release, GetKeyUp is true during the next Step.</summary>
 		public static void SetKey(KeyCode key, bool down)
 		{
 			if (down)
-			{
-				if (s_KeysHeld.Add(key)) s_NextDown.Add(key);
-			}
+				s_KeysHeld.Add(key);
 			else if (s_KeysHeld.Remove(key))
 				s_NextUp.Add(key);
 		}
@@ -124,9 +118,7 @@ namespace UnityEngine
 			s_Time += deltaTime;
 			s_Touches = s_NextTouches ?? new Touch[0];
 			s_NextTouches = null;
-			s_KeysDown = s_NextDown;
 			s_KeysUp = s_NextUp;
-			s_NextDown = new HashSet<KeyCode>();
 			s_NextUp = new HashSet<KeyCode>();
 
 			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
@@ -185,15 +177,12 @@ namespace UnityEngine
 			s_Coroutines.Clear();
 			s_Overlaps.Clear();
 			s_Time = 0;
-			s_LevelLoadTime = 0;
 			s_Frame = 0;
 			Time.deltaTime = 0f;
 			s_Touches = new Touch[0];
 			s_NextTouches = null;
 			s_KeysHeld.Clear();
-			s_KeysDown.Clear();
 			s_KeysUp.Clear();
-			s_NextDown.Clear();
 			s_NextUp.Clear();
 			s_PendingLoad = null;
 			s_LoadedLevelName = "";

@@ -109,10 +109,7 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				foreach (Type t in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-				{
-					if (t != null && GetComponent(t) == null) AddComponent(t);
-				}
+				if (GetComponent(req.m_Type) == null) AddComponent(req.m_Type);
 			}
 		}
 
@@ -161,25 +158,20 @@ namespace UnityEngine
 
 		public T[] GetComponentsInChildren<T>()
 		{
-			return GetComponentsInChildren<T>(false);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
 			List<T> found = new List<T>();
-			CollectInChildren(this, includeInactive, found);
+			CollectInChildren(this, found);
 			return found.ToArray();
 		}
 
-		static void CollectInChildren<T>(GameObject go, bool includeInactive, List<T> found)
+		static void CollectInChildren<T>(GameObject go, List<T> found)
 		{
-			if (!includeInactive && !go.activeInHierarchy) return;
+			if (!go.activeInHierarchy) return;
 			foreach (Component c in go.m_Components)
 			{
 				if (c is T) found.Add((T)(object)c);
 			}
 			foreach (Transform child in go.m_Transform.m_Children)
-				CollectInChildren(child.m_GameObject, includeInactive, found);
+				CollectInChildren(child.m_GameObject, found);
 		}
 
 		public T GetComponentInParent<T>()
@@ -203,15 +195,10 @@ namespace UnityEngine
 			return null;
 		}
 
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			if (!Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
-			SendMessage(methodName, null, options);
+			if (!Send(this, methodName, null) && options == SendMessageOptions.RequireReceiver)
+				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
 		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)

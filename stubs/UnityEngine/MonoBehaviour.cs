@@ -1,7 +1,5 @@
-// Stand-in for UnityEngine's MonoBehaviour: a script component; Invoke/CancelInvoke by name and coroutines, run by the Engine's frames.
-using System;
+// Stand-in for UnityEngine's MonoBehaviour, WaitForSeconds, Coroutine and AsyncOperation: a script component; Invoke/CancelInvoke by name and coroutines, run by the Engine's frames.
 using System.Collections;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -10,11 +8,6 @@ namespace UnityEngine
 		internal bool m_Awoken;
 		internal bool m_Live;
 		internal bool m_Started;
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
 
 		// Calls the method (any access, no parameters) after time seconds; it still runs if the script is disabled.
 		public void Invoke(string methodName, float time)
@@ -25,11 +18,6 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName)
 		{
 			Engine.s_Invokes.RemoveAll(e => e.m_Owner == (object)this && e.m_Method == methodName);
-		}
-
-		public void CancelInvoke()
-		{
-			Engine.s_Invokes.RemoveAll(e => e.m_Owner == (object)this);
 		}
 
 		// Runs to the first yield at once; the rest goes with the frames until the object is deactivated or destroyed.
@@ -45,34 +33,9 @@ namespace UnityEngine
 			Engine.Advance(c);
 			return c;
 		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null) routine.m_Done = true;
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in Engine.s_Coroutines)
-			{
-				if (c.m_Owner == (object)this && c.m_Routine == routine) c.m_Done = true;
-			}
-		}
-
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine c in Engine.s_Coroutines)
-			{
-				if (c.m_Owner == (object)this) c.m_Done = true;
-			}
-		}
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal float m_Seconds;
 
@@ -82,7 +45,7 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour m_Owner;
 		internal IEnumerator m_Routine;
@@ -99,7 +62,7 @@ namespace UnityEngine
 	}
 
 	// A scene load started by Application.LoadLevelAsync: held at progress 0.9 while allowSceneActivation is false, done once the Engine has loaded it.
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		internal bool m_IsDone;
 		internal float m_Progress;

@@ -58,12 +58,7 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			return (T)Cloner.Instantiate(original, null, null);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Cloner.Instantiate(original, position, rotation);
+			return (T)Cloner.Instantiate(original);
 		}
 
 		// Destroyed at the end of the current frame.
@@ -111,11 +106,6 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object
 		{
 			return (T)FindObjectOfType(typeof(T));
-		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object
-		{
-			return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
 		}
 	}
 }

@@ -1,13 +1,9 @@
 // Stand-in for UnityEngine's Random: pseudo-random numbers (int Range excludes max, float Range includes it).
-using System;
-
 namespace UnityEngine
 {
 	public static class Random
 	{
 		static System.Random s_Random = new System.Random();
-
-		public static float value { get { return (float)s_Random.NextDouble(); } }
 
 		public static int Range(int min, int max)
 		{

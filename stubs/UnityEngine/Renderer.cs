@@ -13,7 +13,6 @@ namespace UnityEngine
 					m_Material = new Material("Default-Material");
 				return m_Material;
 			}
-			set { m_Material = value; }
 		}
 
 		public Material material

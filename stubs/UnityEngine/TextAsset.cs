@@ -1,5 +1,4 @@
-// Stand-in for UnityEngine's TextAsset: a data file's bytes and its UTF-8 text.
-using System;
+// Stand-in for UnityEngine's TextAsset: a data file's UTF-8 text.
 using System.Text;
 
 namespace UnityEngine
@@ -12,8 +11,6 @@ namespace UnityEngine
 		{
 			m_Bytes = bytes;
 		}
-
-		public byte[] bytes { get { return m_Bytes; } }
 
 		public string text
 		{

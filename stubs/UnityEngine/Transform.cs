@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine's Transform: local position/rotation/scale under a parent, world values through the parents, children by index, name path or foreach.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -71,16 +70,11 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return m_Parent; }
-			set { SetParent(value, true); }
+			set { SetParent(value); }
 		}
 
-		public void SetParent(Transform parent)
-		{
-			SetParent(parent, true);
-		}
-
-		// Keeps the world position, rotation and scale unless told otherwise; moving in or out of the active hierarchy sends the messages.
-		public void SetParent(Transform parent, bool worldPositionStays)
+		// Keeps the world position, rotation and scale; moving in or out of the active hierarchy sends the messages.
+		void SetParent(Transform parent)
 		{
 			if (parent == m_Parent) return;
 			Vector3 pos = position;
@@ -89,18 +83,15 @@ namespace UnityEngine
 			if (m_Parent != null) m_Parent.m_Children.Remove(this);
 			m_Parent = parent;
 			if (parent != null) parent.m_Children.Add(this);
-			if (worldPositionStays)
+			position = pos;
+			rotation = rot;
+			if (parent != null)
 			{
-				position = pos;
-				rotation = rot;
-				if (parent != null)
-				{
-					Vector3 ps = parent.lossyScale;
-					m_LocalScale = new Vector3(ps.x == 0f ? m_LocalScale.x : scale.x / ps.x, ps.y == 0f ? m_LocalScale.y : scale.y / ps.y, ps.z == 0f ? m_LocalScale.z : scale.z / ps.z);
-				}
-				else
-					m_LocalScale = scale;
+				Vector3 ps = parent.lossyScale;
+				m_LocalScale = new Vector3(ps.x == 0f ? m_LocalScale.x : scale.x / ps.x, ps.y == 0f ? m_LocalScale.y : scale.y / ps.y, ps.z == 0f ? m_LocalScale.z : scale.z / ps.z);
 			}
+			else
+				m_LocalScale = scale;
 			Engine.Refresh(m_GameObject);
 		}
 

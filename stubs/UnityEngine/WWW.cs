@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's WWW: a real HTTP request (GET, or POST with data) through HttpClient, started by the constructor; this machine has no network but loopback, so any other host fails as unreachable without a lookup.
 using System;
-using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
@@ -21,25 +20,11 @@ namespace UnityEngine
 			m_Task = Run(new HttpRequestMessage(HttpMethod.Get, url));
 		}
 
-		public WWW(string url, byte[] postData) : this(url, postData, null)
-		{
-		}
-
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		public WWW(string url, byte[] postData)
 		{
 			HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url);
 			request.Content = new ByteArrayContent(postData);
 			request.Content.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");
-			if (headers != null)
-			{
-				foreach (KeyValuePair<string, string> header in headers)
-				{
-					if (string.Equals(header.Key, "Content-Type", StringComparison.OrdinalIgnoreCase))
-						request.Content.Headers.ContentType = MediaTypeHeaderValue.Parse(header.Value);
-					else
-						request.Headers.TryAddWithoutValidation(header.Key, header.Value);
-				}
-			}
 			m_Task = Run(request);
 		}
 
