@@ -1,3 +1,4 @@
+// NGUI's own file, moved here from src (unchanged but for this line) so that the NGUI stand-in can use it.
 namespace AnimationOrTween
 {
 	/// <summary>
