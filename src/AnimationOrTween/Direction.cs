@@ -1,4 +1,3 @@
-// NGUI's own file, moved here from src (unchanged but for this line) so that the NGUI stand-in can use it.
 namespace AnimationOrTween
 {
 	/// <summary>
