@@ -28,11 +28,12 @@ public class BoxImpl
     public CollisionBreakLoose GetCollision(BreakLoosePlayer player)
     {
         // Optimizations
-        if (player.transform.position.z < zMin){
+        float playerHalfSizeZ = player.GetBoxCollider().size.z / 2;
+        if (player.transform.position.z + playerHalfSizeZ < zMin){
             return new CollisionBreakLoose(CollisionType.NONE, player, box);
         }
 
-        if (player.transform.position.z > zMax){
+        if (player.transform.position.z - playerHalfSizeZ > zMax){
             return new CollisionBreakLoose(CollisionType.NONE, player, box);
         }
 

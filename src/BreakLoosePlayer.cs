@@ -143,7 +143,7 @@ public class BreakLoosePlayer : MovingObject {
     public void Reset() {
         powerups.Deactivate();
 
-        BreakLoosePlayerInitializer.ResetWithConfig(jumper, roller, laneSwitcher, collisionManager, damageTaker, zombieKiller, forwardRunner);
+        BreakLoosePlayerInitializer.ResetWithConfig(roller, damageTaker, zombieKiller, forwardRunner);
     }
 
 	public void HandleGesture(GestureType gesture) {

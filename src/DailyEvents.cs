@@ -58,6 +58,7 @@ public static class DailyEvents
         {
             ResetDailyRewards();
             BaseData.inventory.m_DailyRewardsSequence = 1;
+            BaseData.inventory.Save();
         }
         else if (DateTime.UtcNow >= BaseData.inventory.m_DailyRewardsLastReceived.Add(DailyEvents.WEEK_REWARD_MIN_DELAY)
             && DateTime.UtcNow <= BaseData.inventory.m_DailyRewardsLastReceived.Add(DailyEvents.WEEK_REWARD_MAX_DELAY))

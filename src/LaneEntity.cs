@@ -47,7 +47,12 @@ public abstract class LaneEntity : BreakLooseObject, ILaneEntity
 
     public virtual void OnBlockDeactivate()
     {
-        this.lane.Remove(this);
+        if (GetTrackId() == 3){
+            Lanes lanes = Game.GetGame().GetRoad().GetLanes();
+            for (int i = 0; i < 3; i++) lanes.GetLane(i).Remove(this);
+        }else{
+            this.lane.Remove(this);
+        }
 
         if (this.trackId == -1) {
             m_RealTrackId = -9;

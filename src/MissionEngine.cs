@@ -61,17 +61,18 @@ public class MissionEngine {
 	public MilitaryRank GetObtainedMilitaryRank() {
 		MilitaryRank rank = officer.GetMilitaryRank();
 		System.Collections.Generic.IList<IMission> completedCurrentMissions = missionSet.GetCompletedCurrentMissions();
-		int totalAwardedStamps = 0;
+		int totalAwardedStamps = rank.CurrentStamps;
 		foreach (IMission mission in completedCurrentMissions) {
 			totalAwardedStamps += mission.Stamps;
 		}
-		// Converts the stamps of every completed current mission into rank steps, spending each
-		// rank's RankStamps in turn. Example: 5 stamps against a rank needing 3 leaves 2, so the
-		// next rank is taken; 2 minus its cost ends at or below zero and the loop stops there. An
-		// exact match (3 of 3) stays on the current rank.
+		// Converts the stamps the rank already holds plus those of every completed current mission
+		// into rank steps, spending each rank's RankStamps in turn, as MilitaryOfficer stamps them.
+		// Example: 5 stamps against a rank needing 3 leaves 2, so the next rank is taken; 2 minus
+		// its cost ends below zero and the loop stops there. An exact match (3 of 3) fills the rank
+		// and takes the next.
 		while (totalAwardedStamps > 0) {
 			totalAwardedStamps -= rank.RankStamps;
-			if (totalAwardedStamps > 0) {
+			if (totalAwardedStamps >= 0) {
 				rank = MilitaryRankFactory.GetRankByIndex(rank.ID + 1);
 			}
 		}

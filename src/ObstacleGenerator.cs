@@ -66,6 +66,7 @@ public class ObstacleGenerator : IObstacleGenerator
     /// </summary>
     public virtual Obstacles GetFirstObstacles(GameObject segmentGameObject)
     {
+        sequenceItem = null;
         sequenceColIndex = 0;
         sequenceCountToRest = 0;
         obstacleIteratorAH = 0;
@@ -86,6 +87,12 @@ public class ObstacleGenerator : IObstacleGenerator
                 if (Game.GetGame().GetRun() != null)
                     type = Game.GetGame().GetRun().SequenceType;
 
+                // Counts the sequence just finished, if it was not a rest.
+                if (sequenceItem != null && sequenceItem.Type != ObstacleSequenceType.Rest)
+                {
+                    this.sequenceCountToRest++;
+                }
+
                 // Until three runs are logged, only the first sequence picked in these runs is a
                 // rest; the counter is stored so it holds across sessions.
                 bool isVeryFirstRuns = UnityEngine.PlayerPrefs.GetInt("numRuns", 0) < 3
@@ -104,12 +111,6 @@ public class ObstacleGenerator : IObstacleGenerator
                         type = ObstacleSequenceType.Rest;
                         sequenceCountToRest = 0;
                     }
-                }
-
-                // Counts the sequence just finished, if it was not a rest.
-                if (sequenceItem != null && sequenceItem.Type != ObstacleSequenceType.Rest)
-                {
-                    this.sequenceCountToRest++;
                 }
 
                 sequenceItem = ObstacleSequenceItem.GetRandomByType(type);

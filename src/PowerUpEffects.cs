@@ -93,8 +93,8 @@ public class Pistols : PowerUpEffect
         Game game = GameObject.Find("_Game").GetComponent<Game>();
         if (game.initialGameState == Game.InitialGameState.TUTORIAL && !Tutorial.IsFinished())
         {
-            // The tutorial gives two bullets and leaves the maximum unchanged.
-            numberOfBullets = 2;
+            // The tutorial gives two bullets, which are then the maximum.
+            numberOfBullets = maxNumberOfBullets = 2;
         }
         else
         {
@@ -129,7 +129,7 @@ public class Pistols : PowerUpEffect
 
     public float GetPercentage()
     {
-        // The maximum is 0 until a non-tutorial pickup sets it, which makes the ratio undefined.
+        // The maximum is 0 until the first pickup sets it, which makes the ratio undefined.
         return ((float) numberOfBullets)/maxNumberOfBullets;
     }
 }

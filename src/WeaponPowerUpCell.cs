@@ -21,7 +21,7 @@ public class WeaponPowerUpCell : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the remaining amount, not GetPercentage, whose maximum is 0 after a tutorial pickup.
+	/// Shows the remaining amount.
 	/// </summary>
 	public void UpdateCell(Pistols pistols)
 	{

@@ -139,7 +139,11 @@ public class RunTests : GameTest
 		Assert.True(RunSteps.Player.WithFuryAttack());
 		Assert.True(GameObject.Find("FuryProgress").GetComponent<UIProgressBar>().value > 0.8f);
 
-		// A frontal car crash is deadly, but the fury turns it into a jump and ends.
+		// A frontal car crash is deadly, but the fury turns it into a super jump and ends; a swipe up
+		// in the air leaves the super jump going.
+		Assert.True(StepUntil(() => RunSteps.Player.IsSuperJumping(), 3f));
+		Session.Swipe("up");
+		Assert.True(RunSteps.Player.IsSuperJumping());
 		Assert.True(StepUntil(() => RunSteps.Player.GetZ() > 60f, 3f));
 		Session.Frames(0.5f);
 		Assert.False(RunSteps.Player.IsDying());

@@ -313,14 +313,13 @@ namespace Core
 
         public void Jump( bool super = false ) {
 
-			m_IsSuperJump = super;
-
 			if ( super ) {
 				m_ImortalTime = 3.0f;
 			}
 
 			// A super jump launches even in mid-air; a normal jump needs vy to be exactly 0.
 			if ( IsOnGround() || super ) {
+				m_IsSuperJump = super;
                 
 				float jumpBoost =	super ? 1.4f :
 									powerups.WithSkyrunner()? 1.25f : 1.0f;

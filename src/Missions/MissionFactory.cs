@@ -13,7 +13,7 @@ namespace Missions
         /// <summary>
         /// Built once per AppDomain and shared by every caller. Save and load match missions by ID
         /// alone, so changing an ID on an existing entry detaches players' saved progress from it.
-        /// IDs do not follow list order; the 120 to 142 range is interleaved with the lower
+        /// IDs do not follow list order; the 120 to 143 range is interleaved with the lower
         /// numbers. Entries whose "OnRun" type name suggests a per-run goal sit beside cumulative
         /// variants of the same action, and the two are distinguished only by their class.
         /// </summary>
@@ -77,14 +77,14 @@ namespace Missions
                 MaximumRankIndex = 7,
                 SkipCost = 4000
             },		
-            new MissionReachScore(5000000) {
+            new MissionReachScore(500000) {
                 ID = 9,
                 Stamps = 2,
                 MinimumRankIndex = 7,
                 MaximumRankIndex = 8,
                 SkipCost = 4500
             },		
-            new MissionReachScore(7500000) {
+            new MissionReachScore(750000) {
                 ID = 10,
                 Stamps = 2,
                 MinimumRankIndex = 8,
@@ -389,7 +389,7 @@ namespace Missions
                 SkipCost = 3500
             },	
             new MissionKillZombiesWithShot(200) {
-                ID = 36,
+                ID = 143,
                 Stamps = 2,
                 MinimumRankIndex = 11,
                 MaximumRankIndex = 12,
@@ -842,7 +842,8 @@ namespace Missions
                 ID = 93,
                 Stamps = 1,
                 MinimumRankIndex = 8,
-                MaximumRankIndex = 3600
+                MaximumRankIndex = 9,
+                SkipCost = 3600
             },		
             new MissionPickMagnetOnRun(2) {
                 ID = 94,

@@ -185,6 +185,7 @@ namespace Missions
         public override void Load()
         {
             currentMissions.Clear();
+            accomplishedMissions.Clear();
             base.Load();
             // A null reader means there is no stored record, so the lists are left as they are.
             if (reader == null)

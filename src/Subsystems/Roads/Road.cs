@@ -698,9 +698,10 @@ namespace Subsystems.Roads
 
 			if ( randomBlock.name == "none" ) 
 			{
-				// If no block matches the difficulty and rank, a random one is picked from index 1
-				// up to Count - 2. Random.Range with ints excludes the upper bound.
-				randomBlock = m_BlocksInfo[Random.Range(1, m_BlocksInfo.Count - 1)];
+				// If no block matches the difficulty and rank, a random one other than the start
+				// block is picked. Random.Range with ints excludes the upper bound.
+				List<BlockInfo> blocks = m_BlocksInfo.FindAll(b => b.name != "start");
+				randomBlock = blocks[Random.Range(0, blocks.Count)];
 			}
 						
 			return randomBlock;

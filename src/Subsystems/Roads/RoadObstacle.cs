@@ -37,9 +37,9 @@ namespace Subsystems.Roads{
 					if(UnityEngine.Random.Range(0, 100) > 50) rot = 180;
 				}
 		
-				// Rotation is added to the current one, so a pooled model keeps turning on each
-				// reuse.
-				m_Model.transform.Rotate(0, rot+UnityEngine.Random.Range(-m_FineRandomRotation, m_FineRandomRotation), 0);
+				// Rotation replaces the one of an earlier use, so a pooled model does not keep
+				// turning on each reuse.
+				m_Model.transform.localRotation = Quaternion.Euler(0, rot+UnityEngine.Random.Range(-m_FineRandomRotation, m_FineRandomRotation), 0);
 			}
 			
 		}//Init
