@@ -26,8 +26,8 @@ public class AlphaTweenSprite : MonoBehaviour
 	{
 		this.onTweenFinished = onTweenFinished;
 		appearedViaTween = true;
-		// from and to are both 1, so alpha stays at 1 over the half second.
-		Tween(1, 1);
+		// Fades in from 0 to 1 over the half second.
+		Tween(0, 1);
 	}
 
 
@@ -35,7 +35,7 @@ public class AlphaTweenSprite : MonoBehaviour
     {
         this.onTweenFinished = onTweenFinished;
         appearedViaTween = true;
-        Tween(1, 1);
+        Tween(1, 0);
     }
 
     private void Tween(int from = 1, int to = 1)

@@ -55,9 +55,8 @@ public class BreakLooseCamera : BreakLooseObject
 		SetRotation(new Vector3(12.0f, 0.0f, 0.0f));
 		animation.Play("Camera Main Menu");
 
-        // Uses the raw quaternion components as Euler angles, which is not the same as the
-        // camera's angles in degrees.
-        Vector3 settings = new Vector3(transform.rotation.x * -1, transform.rotation.y, transform.rotation.z);
+        // Mirrors the camera's tilt, in degrees, on the weather.
+        Vector3 settings = new Vector3(transform.rotation.eulerAngles.x * -1, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
         m_Weather.rotation = Quaternion.Euler(settings);
 	}
 

@@ -356,10 +356,8 @@ public class GuiController: MonoBehaviour
 			if (currentPanel == inGamePanel.gameObject) {
 				DeactivateInGamePanel();
 			} else {
-				SetCurrentPanel(null);
-				// SetCurrentPanel(null) clears the field before this line, so Destroy receives
-				// null.
 				Destroy(currentPanel);
+				SetCurrentPanel(null);
 			}			
 		}
 	}

@@ -35,6 +35,8 @@ public class NotificationsPanel : MonoBehaviour
     {
         if (m_isVisible)
         {
+            // A timed notification's own pending hide is dropped, so it cannot hide the next one.
+            StopAllCoroutines();
             StartCoroutine(HidePanel(time));
         }
     }

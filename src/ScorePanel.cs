@@ -116,13 +116,13 @@ public class ScorePanel : BaseBehaviour
 		if (tweenPositionShow == null || isTweeningShow)
 			return;
 
-		isTweeningShow = true;
-		
 		tweenPositionShow.ResetToBeginning();
 
-		// During the tutorial the show tween is reset but not played.
-		if (!BaseData.playerConfig.InTutorial)
+		// During the tutorial the show tween is reset but not played, so no OnEndShow is awaited.
+		if (!BaseData.playerConfig.InTutorial) {
+			isTweeningShow = true;
 			tweenPositionShow.enabled = true;
+		}
 	}
 
 	public void OnEndShow() {

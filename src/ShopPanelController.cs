@@ -334,8 +334,7 @@ public class ShopPanelController : PanelController
             BaseData.inventory.TempCoin();
             GA.API.Design.NewEvent("EarnCoins:ClaimFreeDoubleCoins", 1f);
             Game.GetGame().notifications.Show("com.breakloose.doublecoins", string.Format(Localization.Get("YouReceive"), Localization.Get("FreeDoubleCoins"), "!"), 4, "mike_Hey");
-            // The table is not cleared first, so the Boosts rows are built again on top of the
-            // rows already there.
+            Clear(m_Table.gameObject);
             ScrollViewWidget();
         }
     }
@@ -354,6 +353,7 @@ public class ShopPanelController : PanelController
 
             GA.API.Design.NewEvent("EarnCoins:ClaimRemoveAds", 1f);
             Game.GetGame().notifications.Show("block-ads", string.Format(Localization.Get("YouReceive"), Localization.Get("RemoveAds"), "!"), 4, "mike_Hey");
+            Clear(m_Table.gameObject);
             ScrollViewWidget();
         }
     }
@@ -374,6 +374,7 @@ public class ShopPanelController : PanelController
             BaseData.inventory.CreditInstantRage(30);
             GA.API.Design.NewEvent("EarnCoins:ClaimStarterPack", 1f);
             Game.GetGame().notifications.Show("com.breakloose.starterpack", string.Format(Localization.Get("YouReceive"), Localization.Get("PromotionalPack"), "!"), 4, "mike_Hey");
+            Clear(m_Table.gameObject);
             ScrollViewWidget();
         }
     }

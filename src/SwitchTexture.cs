@@ -10,7 +10,7 @@ public class SwitchTexture : BaseBehaviour
 
  
 		// Choose a random offset for our texture and apply it to the sprite
-		int idx = UnityEngine.Random.Range(1, offsets.Length);
+		int idx = UnityEngine.Random.Range(0, offsets.Length);
 		objeto.renderer.material.mainTextureOffset = offsets[idx];
 	}
 }

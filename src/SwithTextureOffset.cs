@@ -13,6 +13,6 @@ public class SwithTextureOffset : BaseBehaviour
  
 		// Choose a random offset for our texture and apply it to the sprite
 		int idx = UnityEngine.Random.Range(0, offsets.Length);
-		objeto.renderer.sharedMaterial.mainTextureOffset = offsets[idx];
+		objeto.renderer.material.mainTextureOffset = offsets[idx];
 	}
 }

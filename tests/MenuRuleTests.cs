@@ -1,8 +1,9 @@
 using System.Collections.Generic;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the menu jobs rest on: coin debits, the billing's answers, stamps and ranks.
+/// The rules the menu jobs rest on: coin debits, the billing's answers, stamps and ranks, notifications.
 /// </summary>
 public class MenuRuleTests : MenuTest
 {
@@ -94,5 +95,25 @@ public class MenuRuleTests : MenuTest
 		Assert.False(stampings[0].DidLevelUp());
 		Assert.Equal(2, officer.GetRankIndex());
 		Assert.True(ranks[2].IsFullyStamped());
+	}
+
+	/// <summary>
+	/// A notification hidden before its time is up leaves the next one (shown until it is hidden)
+	/// on screen when that time has passed.
+	/// </summary>
+	[Fact]
+	public void NotificationHiddenEarlyLeavesTheNextOneShown()
+	{
+		if (InNewProcess()) return;
+		Start();
+		NotificationsPanel notifications = Session.Game.notifications;
+		notifications.Show("icon_Mike", "First", 2f);
+		notifications.Show("icon_Mike", "Second");
+		Session.Frames(0.5f);
+		notifications.Hide();
+		Session.Frames(1f);
+		Assert.Equal("Second", Text("Description", "NotificationsPanel"));
+		Session.Frames(1.5f);
+		Assert.Equal(Vector3.zero, GameObject.Find("Notification").transform.localPosition);
 	}
 }

@@ -19,8 +19,11 @@ public class RunTests : GameTest
 	{
 		if (InNewProcess()) return;
 		Start();
+		GameObject menu = Session.CurrentPanel();
 		Click("PlayButton");
 		Assert.True(Session.IsOnScreen("InGamePanel"));
+		// The menu's panel is destroyed when the run's panel takes its place.
+		Assert.True(menu == null);
 		Assert.Equal(States.PreparingToRun, Session.Game.GetState());
 		Assert.True(StepUntil(() => Session.Game.GetState() == States.Running, 5f));
 		// The start block's 8 coins lie in the middle lane, where the run begins.

@@ -14,6 +14,8 @@ public class StartTests : GameTest
 		Assert.NotEqual("", Text("Tip"));
 		Assert.True(Session.WaitForMainMenu(), Session.Screen());
 		Assert.Contains("RankIcon=level_0", Session.Screen());
+		// The weather leans against the camera's 12 degree tilt of the menu.
+		Assert.Equal(348f, GameObject.Find("Weather").transform.rotation.eulerAngles.x, 2);
 	}
 
 	/// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's MonoBehaviour, WaitForSeconds, Coroutine and AsyncOperation: a script component; Invoke/CancelInvoke by name and coroutines, run by the Engine's frames.
+// Stand-in for UnityEngine's MonoBehaviour, WaitForSeconds, Coroutine and AsyncOperation: a script component; Invoke/CancelInvoke by name and coroutines (started, stopped), run by the Engine's frames.
 using System.Collections;
 
 namespace UnityEngine
@@ -32,6 +32,14 @@ namespace UnityEngine
 			Engine.s_Coroutines.Add(c);
 			Engine.Advance(c);
 			return c;
+		}
+
+		public void StopAllCoroutines()
+		{
+			foreach (Coroutine c in Engine.s_Coroutines)
+			{
+				if (c.m_Owner == (object)this) c.m_Done = true;
+			}
 		}
 	}
 

@@ -36,6 +36,26 @@ namespace UnityEngine
 
 		public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
 
+		// The Euler angles (0 to 360 degrees) that Euler turns back into this rotation: x from the
+		// tilt of the forward axis, then y and z.
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				float sinX = Math.Clamp(2f * (w * x - y * z), -1f, 1f);
+				float ex = (float)Math.Asin(sinX);
+				float ey = (float)Math.Atan2(2f * (x * z + w * y), 1f - 2f * (x * x + y * y));
+				float ez = (float)Math.Atan2(2f * (x * y + w * z), 1f - 2f * (x * x + z * z));
+				return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
+			}
+		}
+
+		static float Degrees(float radians)
+		{
+			float d = radians * Mathf.Rad2Deg;
+			return d < 0f ? d + 360f : d;
+		}
+
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
