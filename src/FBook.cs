@@ -64,7 +64,10 @@ public class FBook : Core.BaseBehaviour
         // A repeated callback after a successful login only reopens the ranking.
         if (_isLoggedIn)
         {
-            m_Caller.RankingOn();
+            if (m_Caller != null)
+            {
+                m_Caller.RankingOn();
+            }
             return;
         }
 
@@ -86,7 +89,10 @@ public class FBook : Core.BaseBehaviour
         }
         else
         {
-            m_Caller.RankingOn();
+            if (m_Caller != null)
+            {
+                m_Caller.RankingOn();
+            }
             _isLoggedIn = this.IsLoggedIn();
             lastResponse = "Login was successful!";
 

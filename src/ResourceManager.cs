@@ -28,9 +28,12 @@ public static class ResourceManager
 			yield return www;
 
 			success = (www.error == null);
+			// A reply without a comma or with a non-numeric version counts as an error.
+			string[] data = success ? www.text.Split(',') : null;
+			int version = -1;
+			success = success && data.Length > 1 && Int32.TryParse(data[0].Trim(), out version);
 			if (success){
-				string[] data = www.text.Split(',');
-				bundleVersion = Int32.Parse(data[0].Trim());
+				bundleVersion = version;
 				bundleName = data[1].Trim();
 				ResourceManager.loadingStatus = ResourcesLoadStatus.ParamsLoadedSuccess;
 			}else{

@@ -115,8 +115,7 @@ namespace Connectors
             {
                 this.m_CallbackShowDelegate(adWasShown ? ShowResult.Finished : ShowResult.Skipped, null, 0);
             }
-            else
-                AudioListener.pause = false;
+            AudioListener.pause = false;
         }
 
         void OnV4VCResult(bool success, string name, int amount)

@@ -144,6 +144,8 @@ namespace Connectors
         private void HandleInterstitialOpened(object sender, EventArgs args)
         {
             if (m_CallbackShowIterstitial != null) m_CallbackShowIterstitial(ShowResult.Success, null, 0);
+            // The show is answered; a later load failure belongs to the next interstitial.
+            m_CallbackShowIterstitial = null;
             AudioListener.pause = true;
             Debug.Log("HandleInterstitialOpened event received");
         }
@@ -157,7 +159,9 @@ namespace Connectors
         {
             AudioListener.pause = false;
             Debug.Log("HandleInterstitialClosed event received");
-            interstitial.Destroy();
+            // Leaving the application may have destroyed it already.
+            if (interstitial != null) interstitial.Destroy();
+            interstitial = null;
         }
 
         private void HandleInterstitialLeftApplication(object sender, EventArgs args)
@@ -165,6 +169,7 @@ namespace Connectors
             Debug.Log("didClickInterstitial: ");
             Debug.Log("HandleInterstitialLeftApplication event received");
             interstitial.Destroy();
+            interstitial = null;
         }
         #endregion
     }

@@ -30,6 +30,11 @@ namespace GameServer
         /// <param name="node">Node.</param>
         public override bool OnResponse(System.Xml.XmlNode node)
         {
+            // An error answer leaves the stored ranking as it is.
+            if (!base.OnResponse(node))
+            {
+                return false;
+            }
             // The stored ranking is replaced, not merged, so friends missing from this response
             // disappear from it.
             BaseData.FBRanking.Clear();
@@ -40,10 +45,8 @@ namespace GameServer
                 BaseData.FBRanking.Add(new Database.Objects.FBFriend(xmlNode["facebook_id"].InnerText, xmlNode["name"].InnerText, xmlNode["score"].InnerText));
             }
 
-            // Saved before the base handler runs, so the ranking is persisted whatever the base
-            // result is.
             BaseData.FBRanking.Save();
-            return base.OnResponse(node);
+            return true;
         }
     }
 }
