@@ -251,12 +251,7 @@ namespace UnityEngine
 				Send(mb, live ? "OnEnable" : "OnDisable");
 			}
 			if (!active)
-			{
-				foreach (Coroutine c in s_Coroutines)
-				{
-					if (c.m_Owner == (object)mb) c.m_Done = true;
-				}
-			}
+				mb.StopAllCoroutines();
 		}
 
 		internal static void DestroyNow(Object obj, bool messages)
