@@ -16,10 +16,10 @@ namespace Missions
 		{
 			if (e is FuryAttackBeginEvent)
 			{
-				var faaue = (FuryAttackBeginEvent) e;
+				var furyEvent = (FuryAttackBeginEvent) e;
 
 				// Attacks with any other reason do not count.
-				if (faaue.GetReason() == FuryAttackReason.ZOMBIE)
+				if (furyEvent.GetReason() == FuryAttackReason.ZOMBIE)
 				{
 					IncreaseEventCounter();
 				}

@@ -16,9 +16,9 @@ namespace Missions
 		{
 			if (e is FuryAttackBeginEvent)
 			{
-				var faaue = (FuryAttackBeginEvent) e;
+				var furyEvent = (FuryAttackBeginEvent) e;
 
-				if (faaue.GetReason() == FuryAttackReason.DRINK)
+				if (furyEvent.GetReason() == FuryAttackReason.DRINK)
 				{
 					IncreaseEventCounter();
 				}

@@ -81,7 +81,7 @@ namespace Missions
 
         protected int GetRemainingDistance()
         {
-            return (int)(scoreGoal - Math.Floor((double)score));
+            return (int)(scoreGoal - Math.Floor(score));
         }
 
         public override void OnEvent(BreakLooseEvent e)
@@ -115,7 +115,7 @@ namespace Missions
         /// The localization key comes from GetType, so it resolves to MissionReachScoreOnRun.
         /// </summary>
         public MissionReachScoreOnRun(int score)
-            : base((float)score)
+            : base(score)
         {
             ValidForSingleRun = true;
         }

@@ -102,12 +102,12 @@ namespace Missions
         {
             if (e is DistanceTravelledEvent)
             {
-                DistanceTravelledEvent run = (DistanceTravelledEvent) e;
-                if (SatisfiesCondition(run))
+                DistanceTravelledEvent distanceEvent = (DistanceTravelledEvent) e;
+                if (SatisfiesCondition(distanceEvent))
                 {
                     // Adds only the distance since the previous event, and only while the
                     // condition holds, so progress accumulates across qualifying stretches.
-                    this.distance += run.GetDeltaDistance();
+                    this.distance += distanceEvent.GetDeltaDistance();
                 }
             }
         }

@@ -55,14 +55,14 @@ namespace Missions
 			var randomIndex = random.Next(missions.Count);
 			var randomMission = missions[randomIndex];
 
-			int default_count = MilitaryRankFactory.GetDefaultRanks().Count;
+			int defaultRankCount = MilitaryRankFactory.GetDefaultRanks().Count;
 			// Only the last default rank caps rewards by the stamps still left for that rank.
-			if (rankIndex == (default_count - 1))
+			if (rankIndex == (defaultRankCount - 1))
 			{
 				int totalMissionsStamp = 0;
 				foreach (IMission mission in BaseData.missionEngine.CurrentMissions)
 				{
-					totalMissionsStamp += (mission as Mission).Stamps;
+					totalMissionsStamp += mission.Stamps;
 				}
 
 				// Stamps already promised by current missions count against the rank's remaining
