@@ -33,7 +33,7 @@ namespace Core
 		/// Seconds a super jump ignores landings while still rising; counted down only while the
 		/// super jump is active.
 		/// </summary>
-		private float				m_ImortalTime;
+		private float				m_ImmortalTime;
 		private float 				m_OldZ;
 		/// <summary>
 		/// Accumulates frame time so the distance event is pushed about once per second, not every
@@ -59,7 +59,7 @@ namespace Core
 
 			m_DelayedJump = false;
 			m_IsSuperJump = false;
-			m_ImortalTime = 0f;
+			m_ImmortalTime = 0f;
 			m_OldZ = 0f;
 			m_TimeToComputeTravel = 0;
         }
@@ -71,7 +71,7 @@ namespace Core
 
 			m_DelayedJump = false;
 			m_IsSuperJump = false;
-			m_ImortalTime = 0f;
+			m_ImmortalTime = 0f;
 			m_OldZ = 0f;
 			m_TimeToComputeTravel = 0;
 
@@ -175,7 +175,7 @@ namespace Core
 			}
 
 			if ( IsSuperJumping() ) {
-				m_ImortalTime -= deltaTime;
+				m_ImmortalTime -= deltaTime;
 			}
 		}
 
@@ -314,7 +314,7 @@ namespace Core
         public void Jump( bool super = false ) {
 
 			if ( super ) {
-				m_ImortalTime = 3.0f;
+				m_ImmortalTime = 3.0f;
 			}
 
 			// A super jump launches even in mid-air; a normal jump needs vy to be exactly 0.
@@ -341,7 +341,7 @@ namespace Core
 
 			// While immortal, a landing on the way up is ignored so a super jump can pass through
 			// surfaces.
-			if ( m_ImortalTime > 0 && GetVy() > 0.0f ) {
+			if ( m_ImmortalTime > 0 && GetVy() > 0.0f ) {
 				return;
 			}
 			m_IsSuperJump = false;

@@ -10,9 +10,9 @@ namespace Core
         {
             // ASCII encoding turns each non-ASCII character into '?' before hashing.
             byte[] bytes = Encoding.ASCII.GetBytes(str);
-            byte[] buffer2 = ((HashAlgorithm) MD5.Create()).ComputeHash(bytes);
+            byte[] hash = MD5.Create().ComputeHash(bytes);
             // For example, "0A-1B" becomes "0a1b".
-            return (BitConverter.ToString(buffer2).Replace("-", string.Empty).ToLower());
+            return (BitConverter.ToString(hash).Replace("-", string.Empty).ToLower());
         }
     }
 }
