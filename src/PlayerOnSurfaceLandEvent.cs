@@ -12,7 +12,7 @@ public class PlayerOnSurfaceLandEvent : BreakLooseEvent
     private int track;
     private float vy;
     private bool landedWithJetboots;
-    private bool playerIsDyng;
+    private bool playerIsDying;
 
     public PlayerOnSurfaceLandEvent() : base() {}
 
@@ -25,7 +25,7 @@ public class PlayerOnSurfaceLandEvent : BreakLooseEvent
         this.track = player.GetTrack();
         this.vy = vyOnImpact;
         this.landedWithJetboots = player.WithSkyrunner();
-        this.playerIsDyng = player.IsDying();
+        this.playerIsDying = player.IsDying();
         return this;
     }
 
@@ -33,7 +33,7 @@ public class PlayerOnSurfaceLandEvent : BreakLooseEvent
     {
         // Height bands pick the footstep surface: 3.1–3.4 container, 1.2–1.5 car, exactly 0
         // ground. Other heights play nothing.
-        if(playerIsDyng)
+        if(playerIsDying)
             Sound.StopFootsteps();
         else if(position.y >= 3.1f && position.y <= 3.4f)
             Sound.PlayFootstepsInContainer();

@@ -17,13 +17,13 @@ public class Powerup : RoadObject
 
 	private PowerUpType			currentPowerup;
 
-	private bool				m_ParticleIsPlayng;
+	private bool				m_ParticleIsPlaying;
 
-	public void Init(string blockName, int track, float y, float zPos, bool forceceShow, bool energyDrink, bool magneticBackpack, bool jetBoots, bool weapon)
+	public void Init(string blockName, int track, float y, float zPos, bool forceShow, bool energyDrink, bool magneticBackpack, bool jetBoots, bool weapon)
 	{
-		m_ForceShow			= forceceShow;
+		m_ForceShow			= forceShow;
 
-		m_ParticleIsPlayng	= false;
+		m_ParticleIsPlaying	= false;
 
 		if (m_Powerups == null)
 		{
@@ -122,10 +122,10 @@ public class Powerup : RoadObject
 
 		float dz = Mathf.Abs (Game.GetGame().player.GetZ() - transform.position.z);
 
-		if (dz < DZ_PARA_ATIVAR_PARTICULA && currentPowerup != PowerUpType.none && !m_ParticleIsPlayng)
+		if (dz < DZ_PARA_ATIVAR_PARTICULA && currentPowerup != PowerUpType.none && !m_ParticleIsPlaying)
 		{
 			m_Partcile.Play();
-			m_ParticleIsPlayng = true;
+			m_ParticleIsPlaying = true;
 		}
 
 		if (m_ObjectModel != null)

@@ -7,10 +7,10 @@ public class StepTutorial : RoadObject {
 
 	public TutorialAction tutorialAction;
 
-	public void Init( int track, float y, float zPos, TutorialAction a )
+	public void Init( int track, float y, float zPos, TutorialAction action )
 	{
         Init("tutorial", track, y, zPos);
-        tutorialAction = a;
+        tutorialAction = action;
 	}
 
 	public override bool Drop( bool force = false )
@@ -23,7 +23,7 @@ public class StepTutorial : RoadObject {
 		return false;
 	}
 
-	void OnTriggerEnter( Collider otter )
+	void OnTriggerEnter( Collider other )
 	{
 		// The Finished step ends the tutorial; any other step sets the action that the lane-switch
 		// filter allows.
