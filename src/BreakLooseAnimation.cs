@@ -33,8 +33,7 @@ public abstract class BreakLooseAnimation
         float vzWithoutFury = Game.GetGame().player.forwardRunner.GetVzWithoutFury();
         if (vzWithoutFury >= 22f)
         {
-            float velBase = maxSpeed * (Game.GetGame().player.WithFuryAttack() ? Constants.FURY_SPEED_BOOST[1] : 1);
-            return velBase;
+            return maxSpeed * (Game.GetGame().player.WithFuryAttack() ? Constants.FURY_SPEED_BOOST[1] : 1);
         }
         else
         {

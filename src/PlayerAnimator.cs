@@ -179,10 +179,10 @@ public class PlayerAnimator : BaseBehaviour
 			{
 				// Comparison is by name, so two entries sharing a clip name (the pistol run and
 				// shooting, or the fall variants) count as the same and do not restart each other.
-				string compareName1 = animationsByPriority[i] == null ? "null1" : animationsByPriority[i].GetName();
-				string compareName2 = currentAnimation == null ? "null2" : currentAnimation.GetName();
+				string candidateName = animationsByPriority[i] == null ? "null1" : animationsByPriority[i].GetName();
+				string currentName = currentAnimation == null ? "null2" : currentAnimation.GetName();
 
-				if (compareName1 != compareName2 || !playerModel.animation.isPlaying)
+				if (candidateName != currentName || !playerModel.animation.isPlaying)
 				{
 					// Relative speeds depend on run speed, so they are refreshed just before a new
 					// clip starts.
@@ -215,8 +215,8 @@ public class PlayerAnimator : BaseBehaviour
 			shotZombie.Play();
 			// Range with int bounds excludes the maximum, so this yields 1 or 2, choosing either
 			// muzzle with equal chance.
-			int idleLight = Random.Range(1, 3);
-			if (idleLight == 1)
+			int muzzle = Random.Range(1, 3);
+			if (muzzle == 1)
 			{
 				lShot.Play();
 			}

@@ -68,16 +68,16 @@ public class ZombieKiller {
         } else {
             // Maps forward speed 14..22 onto 0..40; for example speed 18 gives (18-14)/0.2 = 20,
             // halfway between the two windows.
-            float currentSecondsPerZombie = (Game.GetGame().player.forwardRunner.GetVzWithoutFury() - 14f) / 0.2f;                
-            float amountOfZombies = 40;
+            float speedSteps = (Game.GetGame().player.forwardRunner.GetVzWithoutFury() - 14f) / 0.2f;                
+            float maxSpeedSteps = 40;
             // Linear interpolation from previousSecondsPerZombie down to nextSecondsPerZombie as
             // speed rises; below speed 14 the factor goes negative and the window exceeds the
             // column 0 value.
-            freezeTime = previousSecondsPerZombie - ((previousSecondsPerZombie - nextSecondsPerZombie) / amountOfZombies) * (currentSecondsPerZombie);
+            freezeTime = previousSecondsPerZombie - ((previousSecondsPerZombie - nextSecondsPerZombie) / maxSpeedSteps) * (speedSteps);
 			
             if(Game.GetGame().player.WithFuryAttack()) {
-				float furyBonusModifier = ( Constants.FURY_SPEED_BOOST[0] - Constants.FURY_SPEED_BOOST[1] ) / amountOfZombies;
-				float furyBoost = Constants.FURY_SPEED_BOOST[0] - ( currentSecondsPerZombie * furyBonusModifier );
+				float furyBonusModifier = ( Constants.FURY_SPEED_BOOST[0] - Constants.FURY_SPEED_BOOST[1] ) / maxSpeedSteps;
+				float furyBoost = Constants.FURY_SPEED_BOOST[0] - ( speedSteps * furyBonusModifier );
 				// Scales the window only when the powerups also report fury, using 2 minus the
 				// fury boost interpolated over the same speed range.
 				float rushPowerUpModifier = Game.GetGame().player.powerups.WithFuryAttack() ? 2f - furyBoost : 1;
