@@ -30,26 +30,26 @@ namespace Subsystems.Roads
 		{
 			if (m_Count > 0)
 			{
-				GameObject obj			= Pool.PickObject ("coin", null);
+				GameObject coin			= Pool.PickObject ("coin", null);
 
-				m_Coins.Add (obj);
+				m_Coins.Add (coin);
 
-				obj.transform.position	= Vector3.up + transform.position + Vector3.forward * 3 * m_CoinIndex;
-				m_LastItemZ				= obj.transform.position.z;
+				coin.transform.position	= Vector3.up + transform.position + Vector3.forward * 3 * m_CoinIndex;
+				m_LastItemZ				= coin.transform.position.z;
 
 				if (m_DirectionLast != 1 && m_Count == 1)
 				{
 					if (m_DirectionLast == 0)
 					{
-						obj.transform.position = obj.transform.position + Vector3.left * 1.2f;
+						coin.transform.position = coin.transform.position + Vector3.left * 1.2f;
 					}
 					else
 					{
-						obj.transform.position = obj.transform.position + Vector3.right * 1.2f;
+						coin.transform.position = coin.transform.position + Vector3.right * 1.2f;
 					}
 				}
 
-				obj.GetComponent<Coin>().StartRotation (GetNextRotation(GetTrack()));
+				coin.GetComponent<Coin>().StartRotation (GetNextRotation(GetTrack()));
 				
 				m_CoinIndex++;
 				m_Count--;

@@ -7,10 +7,10 @@ namespace Subsystems.Roads
 		public override float GetY(float z)
 		{
 			float slope = bounds.extents.y/bounds.extents.z;
-			float xo	= bounds.center.y;
+			float yo	= bounds.center.y;
 			float zo	= bounds.center.z;
 
-			float y = slope*(z - zo) + xo;
+			float y = slope*(z - zo) + yo;
 			return y;
 		}
 		

@@ -135,7 +135,7 @@ namespace Subsystems.Roads
 			
 			m_Decorations.Clear();
 
-			BuildFistBlocks();
+			BuildFirstBlocks();
 		}
 		
 		
@@ -519,7 +519,7 @@ namespace Subsystems.Roads
 				m_ObjectsToAdd.Add(new RoadObjectInfo(block.objects[i], m_ZBase));
 			} 
 			
-			m_ZBase += (float)block.meters;
+			m_ZBase += block.meters;
 			
 			m_VisibleBlocks.Add(block.name);
 			// At most the last 3 block names are kept.
@@ -586,7 +586,7 @@ namespace Subsystems.Roads
 		{				
 			CoinReplicator coins = Pool.PickObject("coin_replicator", null).GetComponent<CoinReplicator>();
 			coins.Init(objectInfo.block, objectInfo.track, objectInfo.y, objectInfo.z, objectInfo.count, objectInfo.directionLast);
-			m_RoadObjects.Add((RoadObject)coins);
+			m_RoadObjects.Add(coins);
 		}
 		
 		private static void AddZombie(RoadObjectInfo objectInfo) 
@@ -602,7 +602,7 @@ namespace Subsystems.Roads
 			Powerup powerup = Pool.PickObject("powerup", null).GetComponent<Powerup>();
 			powerup.Init(objectInfo.block, objectInfo.track, objectInfo.y, objectInfo.z, 
 				objectInfo.forceShow, objectInfo.energyDrink, objectInfo.magneticBackpack, objectInfo.jetBoots, objectInfo.weapon);
-			m_RoadObjects.Add((RoadObject)powerup);
+			m_RoadObjects.Add(powerup);
 		}
 		
 		private static void SetDifficultLevel(float delta) 
@@ -656,7 +656,7 @@ namespace Subsystems.Roads
 			// 1]. For example, a first share of 10 gives 2·10/100 − 1 = −0.8, so a cosine below
 			// −0.8 selects level 4.
 			float cos = Mathf.Cos(m_ZBase / Road.DIFFICULT_FACTOR);
-			float svc = 0f;
+			float shareSum = 0f;
 
 			// The shares add up as the loop runs, so the first band whose running threshold
 			// exceeds the cosine wins. Column 2 maps to level 4, counting down to column 6, which
@@ -664,8 +664,8 @@ namespace Subsystems.Roads
 			// value.
 			for (int i = 2; i < 7; i++) 
 			{
-				svc += Constants.DIFFICULT_SCHEMA[m_DifficultSchemaIndex, i];
-				if ( cos < ( (2f * svc / 100f) - 1f)) 
+				shareSum += Constants.DIFFICULT_SCHEMA[m_DifficultSchemaIndex, i];
+				if ( cos < ( (2f * shareSum / 100f) - 1f)) 
 				{
 					m_Difficult = (DifficultLevel)(4 - (i - 2));
 					break;
@@ -673,12 +673,12 @@ namespace Subsystems.Roads
 			}				
 		}
 		
-		private static BlockInfo GetRandomBlock(int d)
+		private static BlockInfo GetRandomBlock(int difficult)
 		{
 			BlockInfo randomBlock = new BlockInfo("none", -1, -1, 0, null);
 			for ( int i = 0; i < m_BlocksInfo.Count; i++ ) 
 			{
-				if ( m_BlocksInfo[i].difficult == d ) 
+				if ( m_BlocksInfo[i].difficult == difficult ) 
 				{
 					if ( m_BlocksInfo[i].maxRank >= BaseData.missionEngine.GetRankIndex() ) 
 					{
@@ -707,7 +707,7 @@ namespace Subsystems.Roads
 			return randomBlock;
 		}
 		
-		public static void BuildFistBlocks()
+		public static void BuildFirstBlocks()
 		{
 			m_CurrentDecorationRepeat = 0; 
 			AddDecoration("bloco_base_militar");
@@ -722,7 +722,7 @@ namespace Subsystems.Roads
 			
 			if ( Tutorial.IsActive() )
 			{
-				BuildTutoralBlocks();
+				BuildTutorialBlocks();
 			}
 			else 
 			{
@@ -813,7 +813,7 @@ namespace Subsystems.Roads
 		/// This lays out a fixed tutorial course at absolute Z positions. Each section advances
 		/// m_ZBase, and each trigger is placed 1 m before its obstacles.
 		/// </summary>
-		private static void BuildTutoralBlocks()
+		private static void BuildTutorialBlocks()
 		{
 			m_ZBase = 0;
 			AddTutorialTrigger(10f, TutorialAction.TutorialStart);
@@ -871,7 +871,7 @@ namespace Subsystems.Roads
 		{
 			StepTutorial stepTutorial = Pool.PickObject("RoadTutorialTrigger", null).GetComponent<StepTutorial>();
 			stepTutorial.Init(1, 0, z, action);
-			m_RoadObjects.Add((RoadObject)stepTutorial);
+			m_RoadObjects.Add(stepTutorial);
 		}
 		
 		public static string GetDifficult() 

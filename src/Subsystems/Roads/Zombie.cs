@@ -296,8 +296,8 @@ namespace Subsystems.Roads{
 		
 		public bool CanTakeShot(){
 			// Shots only land while the zombie is 6 to 40 units ahead of the player.
-			float carZ = transform.position.z - Game.GetGame().player.transform.position.z;
-			return IsAlive() && !m_TakingShot && carZ >= DZ_FROM_PLAYER_TO_REACT && carZ <= DZ_FROM_PLAYER_TO_TAKE_SHOT;
+			float dzAhead = transform.position.z - Game.GetGame().player.transform.position.z;
+			return IsAlive() && !m_TakingShot && dzAhead >= DZ_FROM_PLAYER_TO_REACT && dzAhead <= DZ_FROM_PLAYER_TO_TAKE_SHOT;
 		}
 		
 		/// <summary>
