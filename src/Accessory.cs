@@ -113,19 +113,19 @@ public class Accessory
 
 	private void OnBuyCancelClick(bool yesClick)
 	{
-		GameObject obj = GameObject.Find("MePanel");
-		if (obj != null)
+		GameObject mePanel = GameObject.Find("MePanel");
+		if (mePanel != null)
 		{
-			Game.GetGame().guiController.SetCurrentPanel(obj);
+			Game.GetGame().guiController.SetCurrentPanel(mePanel);
 		}
 
 		// A yes click closes the outfit panel and opens the coin shop; a no click returns the
 		// model to the accessory view.
 		if (yesClick)
 		{
-			if (obj != null)
+			if (mePanel != null)
 			{
-				obj.GetComponent<MePanelController>().OnClose();
+				mePanel.GetComponent<MePanelController>().OnClose();
 			}
 			Game.GetGame().guiController.OpenShopPanel(ShopType.Shop);
 		}

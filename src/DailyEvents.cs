@@ -75,7 +75,7 @@ public static class DailyEvents
     {
         BaseData.inventory.DailyChallengesRewards.Clear();
         BaseData.inventory.DailyChallengesReset = DateTime.UtcNow;
-        BaseData.inventory.m_DailyChallengesElapsedTime = (float)0.0;
+        BaseData.inventory.m_DailyChallengesElapsedTime = 0f;
 
         // The file is reloaded so the period and entries always match the current data file.
         m_XmlDailyChallengesData.LoadXml(Subsystems.Dlc.ResourceManager.LoadDataFile("event_daily_challenges"));

@@ -18,7 +18,7 @@ public class GameInput
 
 		// Thresholds scale with the screen diagonal: on 1920x1080 the diagonal is about 2203, so a
 		// tap is under about 44 px and a held drag becomes a swipe at about 110 px.
-		float distance = (float)Mathf.Sqrt(Screen.width * Screen.width + Screen.height * Screen.height);
+		float distance = Mathf.Sqrt(Screen.width * Screen.width + Screen.height * Screen.height);
 
 		this.minSwipeDistancePixels = (distance / 100f) * 2f;
 		this.maxSwipeDistancePixels = (distance / 100f) * maxSwipeDistancePixels;

@@ -119,10 +119,10 @@ public class MilitaryOfficer
 
     private MilitaryRank GetNextRank() 
     {
-        int nextRank = ranks.IndexOf(currentRank) + 1;
-        if (nextRank < ranks.Count)
+        int nextIndex = ranks.IndexOf(currentRank) + 1;
+        if (nextIndex < ranks.Count)
         {
-            return ranks[nextRank];
+            return ranks[nextIndex];
         }
         else
         {

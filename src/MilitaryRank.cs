@@ -155,8 +155,6 @@ public class MilitaryRank : PersistentObject
         // constructor.
         if (reader == null) return;
 
-        int version = this.version;
-        
         switch(version)
         {
             case 0:
