@@ -163,15 +163,15 @@ public class ShopPanelController : PanelController
 
             // Double coins and starter pack always appear here as purchasable cells, which is why
             // the Shop tab skips them.
-            var item = game.inAppPurchases.GetPurchasableItemById("com.breakloose.doublecoins");
-            GameObject cell = NGUITools.AddChild(m_Table.gameObject, inAppCellPreFab);
-            InAppCell iapCell = cell.GetComponent<InAppCell>();
-            iapCell.Init(item);
+            var doubleCoinsItem = game.inAppPurchases.GetPurchasableItemById("com.breakloose.doublecoins");
+            GameObject doubleCoinsCell = NGUITools.AddChild(m_Table.gameObject, inAppCellPreFab);
+            InAppCell doubleCoinsIapCell = doubleCoinsCell.GetComponent<InAppCell>();
+            doubleCoinsIapCell.Init(doubleCoinsItem);
 
-            var item4 = game.inAppPurchases.GetPurchasableItemById("com.breakloose.starterpack");
-            GameObject cell2 = NGUITools.AddChild(m_Table.gameObject, inAppCellPreFab);
-            InAppCell iapCell4 = cell2.GetComponent<InAppCell>();
-            iapCell4.Init(item4);
+            var starterPackItem = game.inAppPurchases.GetPurchasableItemById("com.breakloose.starterpack");
+            GameObject starterPackCell = NGUITools.AddChild(m_Table.gameObject, inAppCellPreFab);
+            InAppCell starterPackIapCell = starterPackCell.GetComponent<InAppCell>();
+            starterPackIapCell.Init(starterPackItem);
 
             // Upgrades y consumibles
             Type lastShopItemType = null;
@@ -212,8 +212,8 @@ public class ShopPanelController : PanelController
                     continue;
                 if(item.Id == "com.breakloose.doublecoins")
                     continue;
-                var gameObject = NGUITools.AddChild(m_Table.gameObject, inAppCellPreFab);
-                InAppCell iapCell = gameObject.GetComponent<InAppCell>();
+                var cell = NGUITools.AddChild(m_Table.gameObject, inAppCellPreFab);
+                InAppCell iapCell = cell.GetComponent<InAppCell>();
                 iapCell.Init(item);
                 
             }
@@ -223,22 +223,22 @@ public class ShopPanelController : PanelController
         }
         else if (m_Type == ShopType.EarnCoins)
         {
-            // Despite its name, showVideo becomes true when any earn row is shown; only when it
-            // stays false does the "come back later" label appear.
-            bool showVideo = false;
+            // showedRewardRow becomes true when any earn row is shown; only when it stays false
+            // does the "come back later" label appear.
+            bool showedRewardRow = false;
             // Eliminar lo q hay en la tabla
-            int childsCount = m_Table.transform.childCount;
+            int childCount = m_Table.transform.childCount;
             // The loop stops at index 1, so child 0 is never destroyed. Only active children are
             // removed, which keeps the inactive prefabs.
-            for(int i = childsCount-1; i > 0 ; i--)
+            for(int i = childCount-1; i > 0 ; i--)
             {
-                var x = m_Table.transform.GetChild(i);
-                if (x.gameObject.activeSelf == true)
+                var child = m_Table.transform.GetChild(i);
+                if (child.gameObject.activeSelf == true)
                 {
-                    x.gameObject.SetActive(false);
+                    child.gameObject.SetActive(false);
                     // Destroy is deferred to the end of the frame, so the object is deactivated
                     // first to drop it from the table layout right away.
-                    GameObject.Destroy(x.gameObject);
+                    GameObject.Destroy(child.gameObject);
                 }
             }
 
@@ -251,7 +251,7 @@ public class ShopPanelController : PanelController
                 var videoCell = NGUITools.AddChild(m_Table.gameObject, rewardWatchVideoCellPrefab);
                 RewardWatchVideoCell controller = videoCell.GetComponent<RewardWatchVideoCell>();
                 controller.Init(RewardType.EnergyDrink, Constants.PC_EARN_REWARD, "SponsoredVideo", "Watch", OnWatchVideoForDrinks);
-                showVideo = true;
+                showedRewardRow = true;
             }
             else if (PersistentConditions.CanWatchGameOverVideo(false))
             {
@@ -260,7 +260,7 @@ public class ShopPanelController : PanelController
                 var videoCell = NGUITools.AddChild(m_Table.gameObject, rewardWatchVideoCellPrefab);
                 RewardWatchVideoCell controller = videoCell.GetComponent<RewardWatchVideoCell>();
                 controller.Init(RewardType.Coins, Constants.PC_DEATHVIDEO_REWARD, "SponsoredVideo", "Watch", OnWatchVideoForCoins);
-                showVideo = true;
+                showedRewardRow = true;
             }
             bool haveShowedUnique = false;
             if(PersistentConditions.CanFollowLink("LikeBreakloose", false))
@@ -268,9 +268,9 @@ public class ShopPanelController : PanelController
                 AddLabel("UniqueRewards");
                 haveShowedUnique = true;
                 GameObject followLinkCell = NGUITools.AddChild(m_Table.gameObject, rewardFollowLinkCellPrefab);
-                RewardFollowLinkCell followLinkCellCellController = followLinkCell.GetComponent<RewardFollowLinkCell>();
-                followLinkCellCellController.Init(RewardType.Coins, Constants.PC_FOLLOW_LINK_REWARD,"LikeBreakloose", "Like", "https://social.example/game-page", OnLikeBreakloose);
-                showVideo = true;
+                RewardFollowLinkCell followLinkCellController = followLinkCell.GetComponent<RewardFollowLinkCell>();
+                followLinkCellController.Init(RewardType.Coins, Constants.PC_FOLLOW_LINK_REWARD,"LikeBreakloose", "Like", "https://social.example/game-page", OnLikeBreakloose);
+                showedRewardRow = true;
             }
 
             if (PersistentConditions.CanFollowLink("LikeBelvelin", false))
@@ -281,9 +281,9 @@ public class ShopPanelController : PanelController
                     haveShowedUnique = true;
                 }
                 GameObject followLinkCell = NGUITools.AddChild(m_Table.gameObject, rewardFollowLinkCellPrefab);
-                RewardFollowLinkCell followLinkCellCellController = followLinkCell.GetComponent<RewardFollowLinkCell>();
-                followLinkCellCellController.Init(RewardType.Coins, Constants.PC_FOLLOW_LINK_REWARD, "LikeBelvelin", "Like", "https://social.example/studio-page", OnLikeBelvelin);
-                showVideo = true;                    
+                RewardFollowLinkCell followLinkCellController = followLinkCell.GetComponent<RewardFollowLinkCell>();
+                followLinkCellController.Init(RewardType.Coins, Constants.PC_FOLLOW_LINK_REWARD, "LikeBelvelin", "Like", "https://social.example/studio-page", OnLikeBelvelin);
+                showedRewardRow = true;                    
             }
             
             // GetInt returns 0 when the key is missing, so the rate row shows until something
@@ -299,11 +299,11 @@ public class ShopPanelController : PanelController
                 GameObject rateBreaklooseCell = NGUITools.AddChild(m_Table.gameObject, rewardRateBreaklooseCellPrefab);
                 RewardRateBreakloosekCell rateBreaklooseController = rateBreaklooseCell.GetComponent<RewardRateBreakloosekCell>();
                 rateBreaklooseController.Init(RewardType.Coins, Constants.PC_RATE_REWARD, "Rate", "GetReward", OnRateBreakloose);
-                showVideo = true;
+                showedRewardRow = true;
             }
 
 
-            if(showVideo == false)
+            if(showedRewardRow == false)
             {
                 AddLabel("BackLater");
             }
