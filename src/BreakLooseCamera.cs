@@ -56,8 +56,8 @@ public class BreakLooseCamera : BreakLooseObject
 		animation.Play("Camera Main Menu");
 
         // Mirrors the camera's tilt, in degrees, on the weather.
-        Vector3 settings = new Vector3(transform.rotation.eulerAngles.x * -1, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
-        m_Weather.rotation = Quaternion.Euler(settings);
+        Vector3 weatherAngles = new Vector3(transform.rotation.eulerAngles.x * -1, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z);
+        m_Weather.rotation = Quaternion.Euler(weatherAngles);
 	}
 
 	public void PlayCutsceneAnimation()

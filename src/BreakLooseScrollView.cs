@@ -56,8 +56,8 @@ public class BreakLooseScrollView : UIScrollView
 		// 0 and corner 2.
 		Vector3[] corners = panel.worldCorners;
 		Vector3 topRight  = corners[2];
-		Vector3 topLeft   = corners[0];
-		Vector3 center    = (topLeft + topRight)*0.5f;
+		Vector3 bottomLeft = corners[0];
+		Vector3 center    = (bottomLeft + topRight)*0.5f;
 		return center;
 	}
 	

@@ -48,10 +48,10 @@ public class RewardRateBreakloosekCell : Core.BaseBehaviour
     private void OnRate(int index)
     {
         // Hands focus back to the shop panel after the rate window closes.
-        GameObject gameOver = GameObject.Find("ShopPanel");
-        if (gameOver != null)
+        GameObject shopPanel = GameObject.Find("ShopPanel");
+        if (shopPanel != null)
         {
-            Game.GetGame().guiController.SetCurrentPanel(gameOver);
+            Game.GetGame().guiController.SetCurrentPanel(shopPanel);
         }
         // After a back press the cell is kept, hidden, and the callback is not invoked.
         if (index == -1)

@@ -154,8 +154,8 @@ public class SettingsPanelController : PanelController
     {
         m_LanguageTitle.text = Localization.Get("Language").ToUpper();
         m_LanguageWindow.SetActive(true);
-        LanguageScrollView languageCell = m_LanguageWindow.GetComponentInChildren<LanguageScrollView>();
-        languageCell.ShowLanguages(BaseData.playerConfig.Language);
+        LanguageScrollView languageScrollView = m_LanguageWindow.GetComponentInChildren<LanguageScrollView>();
+        languageScrollView.ShowLanguages(BaseData.playerConfig.Language);
         GA.API.Design.NewEvent("Language:Window:Open", 1.0f);
 	}
 

@@ -20,12 +20,12 @@ public abstract class ShopItem
         Game game = Game.GetGame();
         // Shortfall in coins, e.g. cost 300 with 120 coins gives 180.
         int difference = GetCost() - BaseData.inventory.GetCoins();
-        string title = Localization.Get("NoCoins");
+        string message = Localization.Get("NoCoins");
 		PurchasableItem minimumItemPackageToBuy = game.inAppPurchases.GetMinPackageToBuyItem(difference);
 		
 		game.guiController.Alert
 		(
-			String.Format(title, difference, game.inAppPurchases.GetRewardCount(minimumItemPackageToBuy.Id, "com.breakloose.coinspack")),
+			String.Format(message, difference, game.inAppPurchases.GetRewardCount(minimumItemPackageToBuy.Id, "com.breakloose.coinspack")),
 			Localization.Get("ShopBuyCoins"),
 			OnBuyCancelClick
 		);
