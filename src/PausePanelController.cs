@@ -33,8 +33,8 @@ public class PausePanelController : PanelController
         m_RankName.text = Localization.Get(rank.Name).ToUpper();
         // The rank ID is used directly as an index into RANK_MULTIPLIER, so each rank ID must have
         // an entry there.
-        int rank_mutiplier = Constants.RANK_MULTIPLIER[rank.ID];
-        m_RankMultiplier.text = "x" + rank_mutiplier;
+        int rankMultiplier = Constants.RANK_MULTIPLIER[rank.ID];
+        m_RankMultiplier.text = "x" + rankMultiplier;
         missionTable.Init(currentMissions);
         BaseData.missionEngine.SaveCurrentMissions();
         BaseData.inventory.Save();

@@ -58,11 +58,11 @@ public class RankingPanelController : PanelController
 		this.facebook = facebook;
 		
 		m_StartLogin = false;
-		bool isLoggend = facebook.IsLoggedIn();
+		bool isLoggedIn = facebook.IsLoggedIn();
 		
 		friendScrollView.gameObject.SetActive(true);
 		
-		if (isLoggend) {
+		if (isLoggedIn) {
 			loginResult(true);
 			RankingOn();
 		}
@@ -112,12 +112,12 @@ public class RankingPanelController : PanelController
 	}
 	
 	public void OnFacebookRecomend() {
-		int? maxRecepients = null;
+		int? maxRecipients = null;
 		// An empty value means no limit. A value that does not parse is logged and also means no
 		// limit.
 		if (this.FriendSelectorMax != string.Empty) {
 			try {
-				maxRecepients = int.Parse(this.FriendSelectorMax);
+				maxRecipients = int.Parse(this.FriendSelectorMax);
 			}
 			catch(Exception e) {
 				Debug.Log(e.Message);
@@ -142,7 +142,7 @@ public class RankingPanelController : PanelController
 			null,
 			filters,
 			excludeList,
-			maxRecepients,
+			maxRecipients,
 			this.FriendSelectorData,
 			this.FriendSelectorTitle,
 			this.CallbackRecomend

@@ -19,9 +19,9 @@ using UnityEngine;
 		{
 			// Shrinks to zero over 0.3 seconds. Position is left unchanged here.
 			TweenScale tweenScale = TweenScale.Begin(gameObject, STAMP_TWEEN_DURATION, Vector3.zero);
-			EventDelegate onFinshedDelegate = new EventDelegate();
-			onFinshedDelegate.Set(this, "Hide");
-			tweenScale.onFinished.Add(onFinshedDelegate);
+			EventDelegate onFinishedDelegate = new EventDelegate();
+			onFinishedDelegate.Set(this, "Hide");
+			tweenScale.onFinished.Add(onFinishedDelegate);
 		}
 
 		public void Show()
