@@ -15,9 +15,9 @@ public class AccessoryScrollView : BreakLooseScrollView
 
 		for (var i=0; i < accessoryCellsObjs.Count; i++)
 		{
-			AccessoryCell accessoryCellBg = accessoryCellsObjs[i].GetComponent<AccessoryCell>();
-			accessoryCellBg.Init(accessories[i], gadgets);
-			accessoryCells.Add(accessoryCellBg);
+			AccessoryCell accessoryCell = accessoryCellsObjs[i].GetComponent<AccessoryCell>();
+			accessoryCell.Init(accessories[i], gadgets);
+			accessoryCells.Add(accessoryCell);
 		}
 	}
 }

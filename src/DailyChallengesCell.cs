@@ -128,10 +128,10 @@ public class DailyChallengesCell : MonoBehaviour
 		
 		// Marks every reward sharing this ID as received before saving, then rebuilds the panel to
 		// refresh all cells.
-		foreach(DailyEventsReward rewards in BaseData.inventory.DailyChallengesRewards)
+		foreach(DailyEventsReward reward in BaseData.inventory.DailyChallengesRewards)
 		{
-			if(rewards.m_ID == m_DailyChallengesReward.m_ID)
-				rewards.m_Received = true;
+			if(reward.m_ID == m_DailyChallengesReward.m_ID)
+				reward.m_Received = true;
 		}
 		
 		GA.API.Design.NewEvent("DailyEvents:DailyChallenges:" + m_DailyChallengesReward.m_ID, 1);

@@ -35,14 +35,14 @@ public class FogTranslate : BaseBehaviour {
 			// needs the 0.01 threshold below to finish.
 			RenderSettings.fogColor =  Color.Lerp(RenderSettings.fogColor, fogColors[nextFogColorIndex], translationTime*Time.deltaTime);
 
-			Color color1 = RenderSettings.fogColor;
-			Color color2 = fogColors[nextFogColorIndex];
+			Color currentColor = RenderSettings.fogColor;
+			Color targetColor = fogColors[nextFogColorIndex];
 
 			float variation = 0.01f;
 
-			if(Mathf.Abs(color1.r - color2.r) < variation &&
-			   Mathf.Abs(color1.g - color2.g) < variation &&
-			   Mathf.Abs(color1.b - color2.b) < variation)
+			if(Mathf.Abs(currentColor.r - targetColor.r) < variation &&
+			   Mathf.Abs(currentColor.g - targetColor.g) < variation &&
+			   Mathf.Abs(currentColor.b - targetColor.b) < variation)
 			{
 				RenderSettings.fogColor = fogColors[nextFogColorIndex];
 				fogColorIndex = nextFogColorIndex;

@@ -59,8 +59,8 @@ public class FriendCell : MonoBehaviour
 
     private IEnumerator DownloadProfilePic(string facebookId)
 	{
-        string request = string.Format("http://graph.facebook.com/{0}/picture", facebookId);
-        WWW loader = new WWW(request);
+        string url = string.Format("http://graph.facebook.com/{0}/picture", facebookId);
+        WWW loader = new WWW(url);
 		yield return loader;
 		if (loader.error == null) {
             // The picture is written to the cache path, then reloaded from it by SetPicture.
@@ -77,9 +77,9 @@ public class FriendCell : MonoBehaviour
 		}
 		else {
 			// LoadImage resizes the texture to the image, so 80x80 is only the starting size.
-			Texture2D mTexture = new Texture2D(80, 80);
-			mTexture.LoadImage(File.ReadAllBytes(picturePath));
-			picture.mainTexture = mTexture;
+			Texture2D pictureTexture = new Texture2D(80, 80);
+			pictureTexture.LoadImage(File.ReadAllBytes(picturePath));
+			picture.mainTexture = pictureTexture;
 		}
 	}
 }

@@ -30,13 +30,13 @@ public class LanguageScrollView : MonoBehaviour
         
         var languages = Localization.knownLanguages;
 
-		foreach (string lan in languages) {
+		foreach (string language in languages) {
 			// The cell is activated before Init is called, and the tick is set only for the
 			// selected language.
 			LanguageCell cell = NGUITools.AddChild(table.gameObject, languageCellPreFab).GetComponent<LanguageCell>();
-			if(lan == selected) cell.ToogleCheck(true);
+			if(language == selected) cell.ToogleCheck(true);
 			cell.gameObject.SetActive(true);
-			cell.Init(lan);
+			cell.Init(language);
 		}        
         scrollView.ResetPosition();
         table.Reposition();

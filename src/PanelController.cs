@@ -41,13 +41,13 @@ public class PanelController : BaseBehaviour {
     /// Walks children backwards because DestroyImmediate removes them from the list at once;
     /// inactive children are kept.
     /// </summary>
-    protected void Clear(GameObject param)
+    protected void Clear(GameObject parent)
     {
-        for (int i = param.transform.childCount - 1; i >= 0; i--)
+        for (int i = parent.transform.childCount - 1; i >= 0; i--)
         {
-            if (param.transform.GetChild(i).gameObject.activeSelf)
+            if (parent.transform.GetChild(i).gameObject.activeSelf)
             {
-                GameObject.DestroyImmediate(param.transform.GetChild(i).gameObject);
+                GameObject.DestroyImmediate(parent.transform.GetChild(i).gameObject);
             }
         }
     }
