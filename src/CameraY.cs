@@ -23,8 +23,7 @@ public class CameraY
 	public float CalculateNewY(float deltaTime)
 	{
 		ComputePlayerStatus();
-		float y = Mathf.Lerp(camera.GetY(), GetWantedY(), GetLerp() * deltaTime);
-		return y;
+		return Mathf.Lerp(camera.GetY(), GetWantedY(), GetLerp() * deltaTime);
 	}
 
 	float GetWantedY()

@@ -24,9 +24,7 @@ public class CameraZ
 		
 		// While dying the lerp factor is a fixed 0.038 per frame, not scaled by deltaTime, so the
 		// pull-back speed depends on frame rate.
-		float newZ = Mathf.Lerp(z, wantedZ, player.IsDying() ? LERP_Z_ON_DEATH : LERP_Z * deltaTime);
-		
-		return newZ;
+		return Mathf.Lerp(z, wantedZ, player.IsDying() ? LERP_Z_ON_DEATH : LERP_Z * deltaTime);
 	}
 
 	float GetWantedZ()

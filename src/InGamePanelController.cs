@@ -140,7 +140,7 @@ public class InGamePanelController : PanelController {
 
 	void SetCoins()
 	{
-		coinsLabel.GetComponent<UILabel>().text = run.coins.ToString();
+		coinsLabel.text = run.coins.ToString();
 	}
 	
 	float m_PushEventTime;

@@ -33,7 +33,7 @@ public class RateWindow : PanelController
         // player actually rating.
         BaseData.inventory.CreditCoins(m_Reward);
         Game.GetGame().notifications.Show("com.breakloose.coinspack10000", string.Format(Localization.Get("YouReceive"), m_Reward, Localization.Get("Coins")), 3.0f, "mike_Hey");
-        GA.API.Design.NewEvent("Player:PickUp:Coins", (float)m_Reward);
+        GA.API.Design.NewEvent("Player:PickUp:Coins", m_Reward);
         PersistentConditions.IncRate();
         
         Application.OpenURL("market://details?id=com.belvelin.breakloose");
