@@ -115,11 +115,11 @@ public class Game : BaseBehaviour
         // straight to the player.
         if (Tutorial.IsActive())
         {
-            gameInput = new GameInput(OnGesutreTutorial);
+            gameInput = new GameInput(OnGestureTutorial);
         }
         else
         {
-            gameInput = new GameInput(OnGesutre);
+            gameInput = new GameInput(OnGesture);
         }
 
         inAppPurchases = new InAppPurchases();
@@ -203,7 +203,7 @@ public class Game : BaseBehaviour
         }
     }
 
-    public void OnGesutre(GestureType gesture)
+    public void OnGesture(GestureType gesture)
     {
         if (state == States.Running)
         {
@@ -213,7 +213,7 @@ public class Game : BaseBehaviour
 
     private GestureType tutorialGesture;
 
-    public void OnGesutreTutorial(GestureType gesture)
+    public void OnGestureTutorial(GestureType gesture)
     {
         if (Tutorial.CanRead())
         {
@@ -403,9 +403,9 @@ public class Game : BaseBehaviour
     {
         if (PersistentConditions.CanDownloadDataFiles(false))
         {
-            StartCoroutine(ResourceManager.DownloadDataFiles(false, delegate(bool succes)
+            StartCoroutine(ResourceManager.DownloadDataFiles(false, delegate(bool success)
             {
-            if (succes)
+            if (success)
             {
                 Constants.Init();
             }
@@ -416,8 +416,7 @@ public class Game : BaseBehaviour
         BaseData.inventory.CreditCoins(run.coins);
         run.SetDistance(player.GetZ());
         run.SetEnd(DateTime.UtcNow);
-        MilitaryRank rank = BaseData.missionEngine.GetObtainedMilitaryRank();
-        run.Rank = rank;
+        run.Rank = BaseData.missionEngine.GetObtainedMilitaryRank();
         // Sets HighScore from the score of every run; the shown code makes no comparison against
         // the old value here.
         BaseData.playerConfig.HighScore = run.GetScore();
@@ -430,7 +429,7 @@ public class Game : BaseBehaviour
         SendPlayerRuns();
         if (run.coins > 0)
         {
-            GA.API.Design.NewEvent("Player:PickUp:Coins", (float)run.coins);
+            GA.API.Design.NewEvent("Player:PickUp:Coins", run.coins);
         }
         GA.API.Design.NewEvent("Player:Die:" + lastCollisionBlock, 1);
         if (Tutorial.IsActive())
@@ -447,9 +446,9 @@ public class Game : BaseBehaviour
         {
             // Read before the game-over panel opens so the ad and rate prompts are skipped after a
             // new high score.
-            bool newhsc = BaseData.HasNewHighScore;
+            bool newHighScore = BaseData.HasNewHighScore;
             guiController.OpenGameOverPanel(run);
-            if (!newhsc)
+            if (!newHighScore)
             {
                 if (guiController.Rate(Constants.PC_RATE_REWARD, false, OnRate))
                 {
@@ -542,7 +541,7 @@ public class Game : BaseBehaviour
                         BaseData.inventory.CreditInstantRage(amount);
                         notifications.Show("shop_icon_drink", string.Format(Localization.Get("YouReceive"), amount, Localization.Get("EnergyDrinks")), 3f, "mike_Hey");
                     }
-                    GA.API.Design.NewEvent("AdShow:AskVideo:Chartboost", (float)1);
+                    GA.API.Design.NewEvent("AdShow:AskVideo:Chartboost", 1);
                 }
             });
         }
@@ -552,10 +551,10 @@ public class Game : BaseBehaviour
     {
         // The rate dialog may have changed the current panel, so the game-over panel is made
         // current again when it exists. An index of -1 sends no event.
-        GameObject ago = GameObject.Find("GameOverPanel");
-        if (ago != null)
+        GameObject gameOverPanel = GameObject.Find("GameOverPanel");
+        if (gameOverPanel != null)
         {
-            guiController.SetCurrentPanel(ago);
+            guiController.SetCurrentPanel(gameOverPanel);
         }
         if (index == -1)
         {
@@ -616,7 +615,7 @@ public class Game : BaseBehaviour
             BaseData.missionEngine.PrepareForGameplay();
             if (Tutorial.IsFinished())
             {
-                gameInput = new GameInput(OnGesutre);
+                gameInput = new GameInput(OnGesture);
                 SetState(States.Running);
             }
         }
@@ -668,9 +667,9 @@ public class Game : BaseBehaviour
     /// The server echoes the start time, which is used as the run's key; the first match is
     /// removed.
     /// </summary>
-    private bool OnReturnRun(string _startTime)
+    private bool OnReturnRun(string startTime)
     {
-        var run = BaseData.runs.GetAll().Find(r => r.startTime == _startTime);
+        var run = BaseData.runs.GetAll().Find(r => r.startTime == startTime);
         if (run != null)
         {
             BaseData.runs.Remove(run);

@@ -22,7 +22,7 @@ public static class Tutorial{
 		canRead = false;
 		tutorialAction = TutorialAction.None;
 		// Routes gestures to the tutorial handler so each prompt can check for the right input.
-		Game.GetGame().gameInput = new GameInput(new ProcessGestureDelegate(Game.GetGame().OnGesutreTutorial));
+		Game.GetGame().gameInput = new GameInput(new ProcessGestureDelegate(Game.GetGame().OnGestureTutorial));
 		BaseData.playerConfig.TutorialFinished = false;
 		BaseData.playerConfig.InTutorial = true;
 		BaseData.playerConfig.Save();
@@ -33,7 +33,7 @@ public static class Tutorial{
 		canRead = false;
 		tutorialAction = TutorialAction.None;
 		// Restores the normal gesture handler.
-		Game.GetGame().gameInput = new GameInput(new ProcessGestureDelegate(Game.GetGame().OnGesutre));
+		Game.GetGame().gameInput = new GameInput(new ProcessGestureDelegate(Game.GetGame().OnGesture));
 
 		BaseData.playerConfig.InTutorial = false;
 		BaseData.playerConfig.Save();
