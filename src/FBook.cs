@@ -150,11 +150,11 @@ public class FBook : Core.BaseBehaviour
 		try {
 			var dict = Facebook.MiniJSON.Json.Deserialize(response.Text) as Dictionary<string, object>;
 			//pega os friends em formato json
-			var dictfriends = dict["friends"] as Dictionary<string, object>;
-			var dictage_range = dict["age_range"] as Dictionary<string, object>;
+			var friends = dict["friends"] as Dictionary<string, object>;
+			var ageRange = dict["age_range"] as Dictionary<string, object>;
 			
 			//pega o summary em formato json
-			var dictsummary = dictfriends["summary"] as Dictionary<string, object>;
+			var summary = friends["summary"] as Dictionary<string, object>;
 			//pega o nome
 			Username = (string)dict["name"];
 			
@@ -163,31 +163,31 @@ public class FBook : Core.BaseBehaviour
 			
 			// When the age range lacks a bound, 16 or 35 is used; a range of 18 to 21 gives an age
 			// of 19.
-			int minAge = int.Parse((dictage_range.ContainsKey("min")?dictage_range["min"]:"16").ToString());
-			int maxAge = int.Parse((dictage_range.ContainsKey("max")?dictage_range["max"]:"35").ToString());
+			int minAge = int.Parse((ageRange.ContainsKey("min")?ageRange["min"]:"16").ToString());
+			int maxAge = int.Parse((ageRange.ContainsKey("max")?ageRange["max"]:"35").ToString());
 			age = (minAge + maxAge) / 2;
 			
 			
 			// MiniJSON returns integers as long, so the direct cast must match that type.
-			string friend_count = ((long)dictsummary["total_count"]).ToString();
+			string friend_count = ((long)summary["total_count"]).ToString();
 
 			var data = new Dictionary<string, string>();
 			data.Add("gender", gender.Substring(0,1));
 			data.Add("facebook_id", BaseData.playerConfig.FacebookID);
 			data.Add("friend_count", friend_count);
 			
-            GA_User.Gender gender2 = GA_User.Gender.Unknown;
+            GA_User.Gender gaGender = GA_User.Gender.Unknown;
             switch (gender)
             {
                 case "FEMALE":
-                    gender2 = GA_User.Gender.Female;
+                    gaGender = GA_User.Gender.Female;
                     break;
 				case "MALE":
-					gender2 = GA_User.Gender.Male;
+					gaGender = GA_User.Gender.Male;
 					break;
             }
 			
-			GA.API.User.NewUser(gender2, age, int.Parse(friend_count));
+			GA.API.User.NewUser(gaGender, age, int.Parse(friend_count));
 		} catch (Exception e) {
 			GA.API.Error.NewEvent(GA_Error.SeverityType.error, e.Message);
 		}
