@@ -63,18 +63,18 @@ public class GameLoader : MonoBehaviour
 
     void LoadRandomTip ()
     {
-        int StringNum = 1000;
+        int firstMissingTip = 1000;
         // Tips must be numbered without gaps from TIP_001; the first missing number ends the
-        // count. With TIP_001 to TIP_005, StringNum is 6 and the pick is 1 to 5.
+        // count. With TIP_001 to TIP_005, firstMissingTip is 6 and the pick is 1 to 5.
         for (int i = 1; i < 1000; ++i)
         {
             if (!Localization.Exists("TIP_" + i.ToString("D3")))
             {
-                StringNum = i;
+                firstMissingTip = i;
                 break;
             }
         }
 
-        tipLabel.text = Localization.Get("TIP_" + Random.Range(1, StringNum).ToString("D3"));
+        tipLabel.text = Localization.Get("TIP_" + Random.Range(1, firstMissingTip).ToString("D3"));
     }
 }

@@ -54,7 +54,7 @@ public static class Sound
     /// group name is "Combo" plus the enum name, so each ZombieKillerTitle value needs a matching
     /// group.
     /// </summary>
-    public static void PlayComboSound(ZombieKillerTitle zkt)
+    public static void PlayComboSound(ZombieKillerTitle title)
     {
         // stop all
         MasterAudio.StopAllOfSound("ComboDoubleKill");
@@ -65,7 +65,7 @@ public static class Sound
         MasterAudio.StopAllOfSound("ComboUnbelievable");
         MasterAudio.StopAllOfSound("ComboLegend");
         
-        MasterAudio.PlaySoundAndForget("Combo" + zkt.ToString());
+        MasterAudio.PlaySoundAndForget("Combo" + title.ToString());
     }
 
     /// <summary>
@@ -309,8 +309,7 @@ public static class Sound
         StopFootsteps(); // se nao parar, pode ficar emboladinho com o som do pulo.
 
         // da uma chance de 20% de tocar um som de Jump, para ficar um pouco mais bacana e nao parecer repetitivo.
-        int random = UnityEngine.Random.Range(0, 100);
-        if (random >= 80)
+        if (UnityEngine.Random.Range(0, 100) >= 80)
         {
             MasterAudio.PlaySoundAndForget("JumpPlayer01");
         }
