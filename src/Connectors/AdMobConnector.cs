@@ -13,7 +13,7 @@ namespace Connectors
         /// <summary>
         /// Callback for the AdMob interstitial show, invoked with the show result
         /// </summary>
-        private AdsShowDelegate m_CallbackShowIterstitial;
+        private AdsShowDelegate m_CallbackShowInterstitial;
         InterstitialAd interstitial;
         #endregion memberVariables
 
@@ -32,7 +32,7 @@ namespace Connectors
                 return false;
             }
 
-            m_CallbackShowIterstitial = callback;
+            m_CallbackShowInterstitial = callback;
             interstitial.Show();
             return true;
         }
@@ -137,15 +137,15 @@ namespace Connectors
 
         private void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
         {
-            if (m_CallbackShowIterstitial != null) m_CallbackShowIterstitial(ShowResult.Fail, null, 0);
+            if (m_CallbackShowInterstitial != null) m_CallbackShowInterstitial(ShowResult.Fail, null, 0);
             Debug.Log("HandleInterstitialFailedToLoad event received with message: " + args.Message);
         }
 
         private void HandleInterstitialOpened(object sender, EventArgs args)
         {
-            if (m_CallbackShowIterstitial != null) m_CallbackShowIterstitial(ShowResult.Success, null, 0);
+            if (m_CallbackShowInterstitial != null) m_CallbackShowInterstitial(ShowResult.Success, null, 0);
             // The show is answered; a later load failure belongs to the next interstitial.
-            m_CallbackShowIterstitial = null;
+            m_CallbackShowInterstitial = null;
             AudioListener.pause = true;
             Debug.Log("HandleInterstitialOpened event received");
         }

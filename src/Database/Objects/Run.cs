@@ -57,8 +57,8 @@ namespace Database.Objects
 					// Zero the counters first so a file with fewer stored combos than the enum has
 					// leaves the rest at zero; a file with more would overflow the array.
 					zombiesCombo = Enumerable.ToArray(Enumerable.Repeat(0, zombiesCombo.Length));
-					int n_zombies = reader.ReadInt32();
-					for (int i = 0; i < n_zombies; i++)
+					int n_combos = reader.ReadInt32();
+					for (int i = 0; i < n_combos; i++)
 					{
 						zombiesCombo[i] = reader.ReadInt32();
 					}
