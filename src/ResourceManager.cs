@@ -126,13 +126,13 @@ public static class ResourceManager
 	public static UnityEngine.Object Load(string name)
 	{
 		string lastName = name.Split('/').Last();
-		UnityEngine.Object obj = m_AssetBundleObjects.Find(o=>o.name == lastName);
+		UnityEngine.Object asset = m_AssetBundleObjects.Find(o=>o.name == lastName);
 
-		if (obj == null){
-			obj = Resources.Load(name);		
+		if (asset == null){
+			asset = Resources.Load(name);		
 		}
 
-		return obj;
+		return asset;
 	}
 
 }

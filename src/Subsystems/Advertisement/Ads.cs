@@ -24,9 +24,7 @@ namespace Subsystems.Advertisement
 
 		public bool IsLoaded(AdSystems system)
 		{
-			int index = m_LoadedSystems.IndexOf(system);
-
-			return index >= 0;
+			return m_LoadedSystems.IndexOf(system) >= 0;
 		}
 
         /// <summary>

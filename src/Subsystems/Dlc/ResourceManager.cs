@@ -18,8 +18,7 @@ namespace Subsystems.Dlc
 
 		public static IEnumerator DownloadDataFiles(bool test=false, Action<bool> callback=null)
 		{
-			DateTime date = DateTime.UtcNow;
-			string startUpdate = date.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+			string startUpdate = DateTime.UtcNow.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
 			string url = "http://stats.game.example/prefs.php" + "?session=" + PlayerPrefs.GetString(PrefsKey.LastDataFileUpdate, "19000101000000");
 
 			if (Debug.isDebugBuild || UnityEngine.Application.isEditor || test)
