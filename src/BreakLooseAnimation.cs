@@ -46,10 +46,10 @@ public abstract class BreakLooseAnimation
             float newSpeed = startSpeed + (relVel * difference);
             if (Game.GetGame().player.WithFuryAttack())
             {
-                float furyDiference = (Constants.FURY_SPEED_BOOST[0] - Constants.FURY_SPEED_BOOST[1]) / diff_speed;
+                float furyDifference = (Constants.FURY_SPEED_BOOST[0] - Constants.FURY_SPEED_BOOST[1]) / diff_speed;
                 // The fury factor goes from FURY_SPEED_BOOST[0] at the lowest speed to [1] at the
                 // highest, matching the flat factor used at 22 and above.
-                float furyCorrect = Constants.FURY_SPEED_BOOST[0] - (relVel * furyDiference);
+                float furyCorrect = Constants.FURY_SPEED_BOOST[0] - (relVel * furyDifference);
                 newSpeed = newSpeed * furyCorrect;
             }
             return (newSpeed);

@@ -162,7 +162,7 @@ public class InGamePanelController : PanelController {
         // fires on the third frame, at 1.2 s.
         if (m_PushEventTime > 1.0f)
         {
-            InstanceEvents.PushEvent(InstanceEvents.scoreReachedEvend.Setup(value));
+            InstanceEvents.PushEvent(InstanceEvents.scoreReachedEvent.Setup(value));
             m_PushEventTime = 0.0f;
         }
 	}

@@ -7,7 +7,7 @@ using Core;
 /// </summary>
 public static class InstanceEvents {
 
-	public static ScoreReachedEvent scoreReachedEvend			= null;
+	public static ScoreReachedEvent scoreReachedEvent			= null;
 	public static PlayerCollisionEvent playerCollisionEvent		= null;
 	public static PlayerOnSurfaceLandEvent playerOnSurfaceLandEvent	= null;
 	public static PlayerJumpEvent playerJumpEvent				= null;
@@ -33,7 +33,7 @@ public static class InstanceEvents {
 	public static PowerupDeactivatedEvent powerupDeactivatedEvent	= null;
 
 	public static void init() {
-		scoreReachedEvend = new ScoreReachedEvent();
+		scoreReachedEvent = new ScoreReachedEvent();
 		playerCollisionEvent = new PlayerCollisionEvent();
 		playerOnSurfaceLandEvent = new PlayerOnSurfaceLandEvent();
 		playerJumpEvent = new PlayerJumpEvent();
