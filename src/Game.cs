@@ -223,7 +223,7 @@ public class Game : BaseBehaviour
 
     private void CheckFinishedPresentation(float deltaTime)
     {
-        guiController.UpdateTimerPresetation(deltaTime);
+        guiController.UpdateTimerPresentation(deltaTime);
         if (!guiController.PresentationPanelIsActive())
         {
             guiController.ClosePresentationPanel();

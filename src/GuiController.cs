@@ -264,7 +264,7 @@ public class GuiController: MonoBehaviour
 	/// <summary>
 	/// Requires OpenPresentationPanel to have run first, otherwise m_PresentationPanel is null.
 	/// </summary>
-	public void UpdateTimerPresetation(float deltaTime) {
+	public void UpdateTimerPresentation(float deltaTime) {
 		m_PresentationPanel.UpdateTimer(deltaTime);
 	}
 

@@ -33,7 +33,7 @@ public class LanguageCell : MonoBehaviour {
         m_Flag.spriteName = flagName;
 	}
 
-	public void ToogleCheck (bool value) {
+	public void ToggleCheck (bool value) {
 		m_Tick.gameObject.SetActive (value);
 	}
 

@@ -34,7 +34,7 @@ public class LanguageScrollView : MonoBehaviour
 			// The cell is activated before Init is called, and the tick is set only for the
 			// selected language.
 			LanguageCell cell = NGUITools.AddChild(table.gameObject, languageCellPreFab).GetComponent<LanguageCell>();
-			if(language == selected) cell.ToogleCheck(true);
+			if(language == selected) cell.ToggleCheck(true);
 			cell.gameObject.SetActive(true);
 			cell.Init(language);
 		}        
