@@ -417,8 +417,7 @@ public class Game : BaseBehaviour
         run.SetDistance(player.GetZ());
         run.SetEnd(DateTime.UtcNow);
         run.Rank = BaseData.missionEngine.GetObtainedMilitaryRank();
-        // Sets HighScore from the score of every run; the shown code makes no comparison against
-        // the old value here.
+        // Hands every run's score to HighScore; the comparison with the old value is in its setter.
         BaseData.playerConfig.HighScore = run.GetScore();
         BaseData.runs.Add(run);
         BaseData.Save();
